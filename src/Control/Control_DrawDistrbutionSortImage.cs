@@ -154,7 +154,7 @@ namespace OTSIncAReportGraph.Controls
         public void SetCGridDataClr(List<CGridDataClr> in_list_CGridDataClr)
         {
             this.m_OTSIncAReportFun.SetCGridDataClr(in_list_CGridDataClr);
-            this.m_OTSIncAReportFun.GetDrawDistrbutionImageAndBSE_ByQuery(in_list_CGridDataClr);
+            this.m_OTSIncAReportFun.GetDistrbutionSortimage_ByQuery(in_list_CGridDataClr);
         }
         private void ClassifyDParticleGrid()
         {

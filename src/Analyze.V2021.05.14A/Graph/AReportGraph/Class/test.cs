@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace OTSIncAReportGraph.Class
 {
-    class TestInfoClass
+    partial class TestInfoClass
     {
         public List<myfeature> getinitpixelsdata()
         {

@@ -778,6 +778,8 @@ namespace OTSIncAReportGraph.Controls
             catch
             {
             }
+            g.ReleaseHdc(hdc);
+            g.Dispose();
             Color colorPixel = Color.FromArgb((int)((nPixel << 24) >> 24), (int)((nPixel << 16) >> 24), (int)((nPixel << 8) >> 24));//利用fromargb将颜色转换成color格式
             return colorPixel;
         }
