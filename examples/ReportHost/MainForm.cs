@@ -25,7 +25,7 @@ namespace ReportHost
             m_proj = in_proj;
             Text = "OTS报告";
             IsMdiContainer = true;
-            Size = new System.Drawing.Size(1100, 800);
+            Size = new System.Drawing.Size(1100, 900);
             MenuStrip menu = new MenuStrip();
             AddMenu(menu, "查询", () => { List<CGridDataClr> grid = SampleResult.BuildGridData(m_proj); m_bse.SetCGridDataClr(grid); m_sort.SetCGridDataClr(grid); });
             AddMenu(menu, "从大到小", () => m_sort.SortApolygonBySize_FromBigToSmall());
@@ -59,7 +59,7 @@ namespace ReportHost
             {
                 ShowChild("分布图", m_bse);
                 ShowChild("排序图", m_sort);
-                LayoutMdi(MdiLayout.TileVertical);
+                LayoutMdi(MdiLayout.TileHorizontal);
             };
         }
         private void AddMenu(MenuStrip in_menu, string in_text, Action in_action)
