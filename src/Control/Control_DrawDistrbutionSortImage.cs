@@ -512,7 +512,11 @@ namespace OTSIncAReportGraph.Controls
                     {
                         GraphicsPath gpath_rect = new GraphicsPath();
 
-                        gpath_rect.AddRectangle(m_multiselect_rect);
+                        if (m_is_multiselect_ellipse == true)
+                            gpath_rect.AddEllipse(m_multiselect_rect);
+                        else
+                            gpath_rect.AddRectangle(m_multiselect_rect);
+                        gpath_rect.Flatten();
 
                         foreach (SortParticleDistribution sp in m_list_sortparticledistribution)
                         {
@@ -933,8 +937,8 @@ namespace OTSIncAReportGraph.Controls
         /// </summary>
         public void ReDo()
         {
-            if (m_list_historyapolygon.Count() < 1) return;
-            HistoryApolygon ha = m_list_historyapolygon[m_operator_currentid];
+            if (m_list_historyapolygon.Count() < 1 || m_operator_currentid >= m_list_historyapolygon.Count - 1) return;
+            HistoryApolygon ha = m_list_historyapolygon[m_operator_currentid + 1];
             foreach (SortParticleDistribution sp in m_list_sortparticledistribution)
             {
                 foreach (DParticle dp in sp.List_DParticle)
@@ -945,7 +949,7 @@ namespace OTSIncAReportGraph.Controls
                     }
                 }
             }
-            if (m_operator_currentid < m_list_historyapolygon.Count - 1) m_operator_currentid++;
+            m_operator_currentid++;
         }
 
         /// <summary>
@@ -953,7 +957,7 @@ namespace OTSIncAReportGraph.Controls
         /// </summary>
         public void UnDo()
         {
-            if (m_list_historyapolygon.Count() < 1) return;
+            if (m_list_historyapolygon.Count() < 1 || m_operator_currentid < 0) return;
             HistoryApolygon ha = m_list_historyapolygon[m_operator_currentid];
             foreach (SortParticleDistribution sp in m_list_sortparticledistribution)
             {
@@ -965,10 +969,7 @@ namespace OTSIncAReportGraph.Controls
                     }
                 }
             }
-            if (m_operator_currentid != 0)
-            {
-                m_operator_currentid--;
-            }
+            m_operator_currentid--;
         }
 
         /// <summary>

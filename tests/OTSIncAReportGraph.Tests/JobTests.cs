@@ -180,6 +180,11 @@ namespace OTSIncAReportGraph.Tests
                 h.Bse.ReDo();
                 Assert.Equal("删除", dp.Operator);
                 Assert.Equal(35, h.Bse.GetParticleNumberByState("显示"));
+                // a second deletion undone once is the one that redo brings back
+                Ui.Menu(h.Bse, Ui.Centre(Particle(h.Bse.m_list_baseobject, 2, 6)), 2);
+                h.Bse.UnDo();
+                h.Bse.ReDo();
+                Assert.Equal(34, h.Bse.GetParticleNumberByState("显示"));
 
                 h.Query();
                 DParticle sp = Particle(SortParticles(h.Sort), 1, 2);
@@ -189,6 +194,11 @@ namespace OTSIncAReportGraph.Tests
                 Assert.Equal("显示", sp.Operator);
                 h.Sort.ReDo();
                 Assert.Equal(new[] { sp }, SortParticles(h.Sort).Where(d => d.Operator == "删除"));
+                DParticle sp2 = Particle(SortParticles(h.Sort), 3, 2);
+                Ui.Menu(h.Sort, Ui.Centre(sp2), 2);
+                h.Sort.UnDo();
+                h.Sort.ReDo();
+                Assert.Equal(new[] { sp, sp2 }, SortParticles(h.Sort).Where(d => d.Operator == "删除"));
             }
         }
 

@@ -47,6 +47,9 @@ namespace OTSIncAReportGraph.Tests
             List<Point> grid = new List<Point> { new Point(0, 0), new Point(100, 0), new Point(0, 80), new Point(100, 80) };
             Assert.Equal(new Size(100, 80), fun.GetOneFieldWidthAndHeight(grid).Size);
             Assert.Equal(new Size(600, 450), fun.GetOneFieldWidthAndHeight(new List<Point> { new Point(0, 0) }).Size);
+            // no scan field size either: no field size, and so no background
+            fun = new OTSIncAReportFun((object)null, Proj(new CSEMStageDataClr(), new COTSSampleClr(new CSEMDataMsrClr(0))));
+            Assert.Equal(Rectangle.Empty, fun.ConvertAndGetMaxRect(new List<Point> { new Point(0, 0) }, 200, 150));
         }
 
         [Fact]
@@ -137,6 +140,10 @@ namespace OTSIncAReportGraph.Tests
         {
             using (Host h = new Host())
             {
+                // the ellipse leaves out the particles in its box's corners: particle 4 of field 2 reaches (27,52)
+                h.Bse.MultiSelect_Ellipse();
+                Ui.Drag(h.Bse, new PointF(25, 0), new PointF(200, 55));
+                Assert.Equal(new[] { 0, 1, 2, 3, 6 }, h.Bse.m_list_baseobject.Cast<DParticle>().Where(d => d.Operator == "选择").Select(d => d.CLRTagID));
                 h.Bse.MultiSelect_Rectangle();
                 Ui.Drag(h.Bse, new PointF(0, 0), new PointF(199, 149));
                 Assert.Equal(9, h.Bse.GetParticleNumberByState("选择"));

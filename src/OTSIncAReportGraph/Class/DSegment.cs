@@ -50,12 +50,14 @@ namespace OTSIncAReportGraph.Class
         {
             if (m_showmode == "绘线")
             {
-                g.FillRectangle(new SolidBrush(m_color), m_rect);
+                using (SolidBrush brush = new SolidBrush(m_color))
+                    g.FillRectangle(brush, m_rect);
                 return;
             }
             for (int i = 0; i < m_list_colors.Count; i++)
             {
-                g.FillRectangle(new SolidBrush(m_list_colors[i]), m_rect.X + i * m_penwidthandheight, m_rect.Y, m_penwidthandheight, m_rect.Height);
+                using (SolidBrush brush = new SolidBrush(m_list_colors[i]))
+                    g.FillRectangle(brush, m_rect.X + i * m_penwidthandheight, m_rect.Y, m_penwidthandheight, m_rect.Height);
             }
         }
 

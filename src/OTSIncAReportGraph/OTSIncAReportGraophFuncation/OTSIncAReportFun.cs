@@ -157,8 +157,10 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             //偏移
             min_y = min_y - max_y;//需要偏移取整
             //偏移
-            min_x = (min_x / one_field_width_pixel + 1) * one_field_width_pixel;
-            min_y = (min_y / one_field_height_pixel + 1) * one_field_height_pixel;
+            if (one_field_width_pixel != 0)
+                min_x = (min_x / one_field_width_pixel + 1) * one_field_width_pixel;
+            if (one_field_height_pixel != 0)
+                min_y = (min_y / one_field_height_pixel + 1) * one_field_height_pixel;
 
             if (one_field_width_pixel != 0)
                 min_x = (min_x / one_field_width_pixel) * in_width;

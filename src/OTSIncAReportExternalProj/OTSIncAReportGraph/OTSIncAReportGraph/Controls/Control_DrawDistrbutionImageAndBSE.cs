@@ -562,7 +562,11 @@ namespace OTSIncAReportGraph.Controls
                     if (m_multiselect_rect.Width > 0 && m_multiselect_rect.Height > 0)
                     {
                         GraphicsPath multiselect_path = new GraphicsPath();
-                        multiselect_path.AddRectangle(m_multiselect_rect);
+                        if (m_is_multiselect_ellipse)
+                            multiselect_path.AddEllipse(m_multiselect_rect);
+                        else
+                            multiselect_path.AddRectangle(m_multiselect_rect);
+                        multiselect_path.Flatten();
 
                         foreach (DParticle dbaseobject in m_list_baseobject)
                         {
@@ -1023,9 +1027,9 @@ namespace OTSIncAReportGraph.Controls
         }
         public void ReDo()
         {
-            if (m_list_historyapolygon.Count() < 1)
+            if (m_list_historyapolygon.Count() < 1 || m_operator_currentid >= m_list_historyapolygon.Count - 1)
                 return;
-            HistoryApolygon histortyapolygon = m_list_historyapolygon[m_operator_currentid];
+            HistoryApolygon histortyapolygon = m_list_historyapolygon[m_operator_currentid + 1];
             foreach (BaseObject baseobject in m_list_baseobject)
             {
                 if (histortyapolygon.APolygonID == ((DParticle)baseobject).ID)
@@ -1033,12 +1037,11 @@ namespace OTSIncAReportGraph.Controls
                     ((DParticle)baseobject).Operator = histortyapolygon.Operator;
                 }
             }
-            if (m_operator_currentid < m_list_historyapolygon.Count - 1)
-                m_operator_currentid++;
+            m_operator_currentid++;
         }
         public void UnDo()
         {
-            if (m_list_historyapolygon.Count() < 1)
+            if (m_list_historyapolygon.Count() < 1 || m_operator_currentid < 0)
                 return;
             HistoryApolygon histortyapolygon = m_list_historyapolygon[m_operator_currentid];
 
@@ -1049,10 +1052,7 @@ namespace OTSIncAReportGraph.Controls
                     ((DParticle)baseobject).Operator = histortyapolygon.OldOperator;
                 }
             }
-            if (m_operator_currentid != 0)
-            {
-                m_operator_currentid--;
-            }
+            m_operator_currentid--;
         }
         public void ShowGridLine()
         {
