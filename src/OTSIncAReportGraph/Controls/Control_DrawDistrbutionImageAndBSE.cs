@@ -61,7 +61,7 @@ namespace OTSIncAReportGraph.Controls
         float m_f_widthandheight_js = 0f;                                             //缩放的增加值
         float m_f_zoom_record = 1.00f;                                                 //记录实际的缩放倍速
         float m_f_zoom_max = 4.00f;                                                    //最大缩放倍速
-        float m_f_zoom_mix = 0.05f;                                                    //最小缩放倍速
+        float m_f_zoom_min = 0.05f;                                                    //最小缩放倍速
         public float m_f_ruler_size = 100;                                             //尺子标尺尺寸 宽请设置为 m_f_ruler_size/10 m_f_ruler_size
         float m_f_old_ruler_size = 100;                                               //源尺寸
         //控制底部时时显示鼠标颜色和SEM坐标的相关变量
@@ -322,15 +322,15 @@ namespace OTSIncAReportGraph.Controls
             //更新m_back_rectf的相关参数
             //求得在鼠标为（in_mouse_x，in_mouse_y）的情况下--->backrectf.x  backrectf.y  backrectf.width backrectf.height的关系
 
-            float m_old_backrectf_width = m_backrectf.Width;
-            float m_old_backrectf_height = m_backrectf.Height;
+            float before_backrectf_width = m_backrectf.Width;
+            float before_backrectf_height = m_backrectf.Height;
 
             m_backrectf.Width += Convert.ToSingle(m_old_backrectf.Width * in_f_zoom_increment);
             m_backrectf.Height += Convert.ToSingle(m_old_backrectf.Height * in_f_zoom_increment);
             //bitmap的左上角始终处于固定点附近，而缩放一般是框住一个大致的区域，所以将图像的width和height增量的计算基础改为backrectf.x+backrectf.width和backrectf.y+backrectf.height
 
-            float temp_x = (in_mouse_x - m_backrectf.X) * ((m_old_backrectf_width - m_backrectf.Width) / m_old_backrectf_width);
-            float temp_y = (in_mouse_y - m_backrectf.Y) * ((m_old_backrectf_height - m_backrectf.Height) / m_old_backrectf_height);
+            float temp_x = (in_mouse_x - m_backrectf.X) * ((before_backrectf_width - m_backrectf.Width) / before_backrectf_width);
+            float temp_y = (in_mouse_y - m_backrectf.Y) * ((before_backrectf_height - m_backrectf.Height) / before_backrectf_height);
             m_backrectf.X = m_backrectf.X + temp_x;
             m_backrectf.Y = m_backrectf.Y + temp_y;
 
@@ -380,7 +380,7 @@ namespace OTSIncAReportGraph.Controls
             }
             else
             {
-                if (m_f_zoom_record > m_f_zoom_mix)
+                if (m_f_zoom_record > m_f_zoom_min)
                 {
                     m_f_widthandheight_js = -m_f_zoom_increment;
                 }
@@ -392,9 +392,9 @@ namespace OTSIncAReportGraph.Controls
             {
                 m_f_zoom_record = m_f_zoom_max;
             }
-            if (m_f_zoom_record < m_f_zoom_mix)
+            if (m_f_zoom_record < m_f_zoom_min)
             {
-                m_f_zoom_record = m_f_zoom_mix;
+                m_f_zoom_record = m_f_zoom_min;
             }
             
 
@@ -528,10 +528,10 @@ namespace OTSIncAReportGraph.Controls
                     m_beforedrag_pointf = e.Location;
                 }
             }
-            Point m_wl_now_point = new Point(Convert.ToInt32((e.X - m_backrectf.X) * m_f_onepixel_size / m_f_zoom_record), Convert.ToInt32((e.Y - m_backrectf.Y) * m_f_onepixel_size / m_f_zoom_record));
+            Point wl_now_point = new Point(Convert.ToInt32((e.X - m_backrectf.X) * m_f_onepixel_size / m_f_zoom_record), Convert.ToInt32((e.Y - m_backrectf.Y) * m_f_onepixel_size / m_f_zoom_record));
 
-            m_wl_now_point = new Point(Convert.ToInt32(m_wl_now_point.X + m_back_wl_rectf.X), Convert.ToInt32(m_back_wl_rectf.Y + m_back_wl_rectf.Height - m_wl_now_point.Y));//加入
-            Point ots_now_point = m_OTSIncAReportFun.ChangeOTSToSemCoord(new Point(m_wl_now_point.X, m_wl_now_point.Y));
+            wl_now_point = new Point(Convert.ToInt32(wl_now_point.X + m_back_wl_rectf.X), Convert.ToInt32(m_back_wl_rectf.Y + m_back_wl_rectf.Height - wl_now_point.Y));//加入
+            Point ots_now_point = m_OTSIncAReportFun.ChangeOTSToSemCoord(new Point(wl_now_point.X, wl_now_point.Y));
 
             ots_now_point.X = Convert.ToInt32(ots_now_point.X + m_OneField_OTS_Rectf.Width / 2);
             ots_now_point.Y = Convert.ToInt32(ots_now_point.Y - m_OneField_OTS_Rectf.Height / 2);
@@ -706,10 +706,10 @@ namespace OTSIncAReportGraph.Controls
         /// <returns></returns>
         private void ShowXRay(DParticle in_dparticle)
         {
-            uint[] xrayCountArray = new uint[2000];
-            uint[] xrayCountArraySaveToDB = new uint[2000];
-            int pCount = 0;
-            m_OTSIncAReportFun.GetXrayByParticleTagIDAndFieldID_ForDrawDistrbutionImageAndBSE(in_dparticle.CLRTagID, in_dparticle.CLRFieldID, out xrayCountArray, out xrayCountArraySaveToDB, out pCount);
+            uint[] search_xray = new uint[2000];
+            uint[] analysis_xray = new uint[2000];
+            int xray_id = 0;
+            m_OTSIncAReportFun.GetXrayByParticleTagIDAndFieldID_ForDrawDistrbutionImageAndBSE(in_dparticle.CLRTagID, in_dparticle.CLRFieldID, out search_xray, out analysis_xray, out xray_id);
 
             string str_stdname = "";//显示标准库的名称，比如说默认标准库
             string str_goodname = "";//显示坏点名称，比如说石英或者是烟灰两种
@@ -730,7 +730,7 @@ namespace OTSIncAReportGraph.Controls
                 if (str_stdname == "") str_stdname = "系统标准库";
             }
             control_XRayTable1.Visible = false;
-            control_XRayTable1.SetXRayShowLineValue(xrayCountArray, xrayCountArraySaveToDB);
+            control_XRayTable1.SetXRayShowLineValue(search_xray, analysis_xray);
             control_XRayTable1.GoodName = str_goodname + "(" + in_dparticle.STDTypeID.ToString() + ")";
             control_XRayTable1.STDName = str_stdname;
             control_XRayTable1.Visible = true;
@@ -877,13 +877,13 @@ namespace OTSIncAReportGraph.Controls
             if (m_mythread_state == false)
             {
                 m_mythread_state = true;
-                System.Drawing.Point point_endpont = (System.Drawing.Point)in_obj;
+                System.Drawing.Point point_endpoint = (System.Drawing.Point)in_obj;
 
                 m_OTSIncAReportFun.Connection_ForDrawDistrbutionImageAndBSE();
                 Thread.Sleep(500);
                 if (m_OTSIncAReportFun.m_SEMConnectionState)
                 {
-                    m_OTSIncAReportFun.MoveSemToPointXY_ForDrawDistrbutionImageAndBSE(point_endpont.X, point_endpont.Y);
+                    m_OTSIncAReportFun.MoveSemToPointXY_ForDrawDistrbutionImageAndBSE(point_endpoint.X, point_endpoint.Y);
                 }
                 Thread.Sleep(500);
 
@@ -1029,12 +1029,12 @@ namespace OTSIncAReportGraph.Controls
         {
             if (m_list_historyapolygon.Count() < 1 || m_operator_currentid >= m_list_historyapolygon.Count - 1)
                 return;
-            HistoryApolygon histortyapolygon = m_list_historyapolygon[m_operator_currentid + 1];
+            HistoryApolygon historyapolygon = m_list_historyapolygon[m_operator_currentid + 1];
             foreach (BaseObject baseobject in m_list_baseobject)
             {
-                if (histortyapolygon.APolygonID == ((DParticle)baseobject).ID)
+                if (historyapolygon.APolygonID == ((DParticle)baseobject).ID)
                 {
-                    ((DParticle)baseobject).Operator = histortyapolygon.Operator;
+                    ((DParticle)baseobject).Operator = historyapolygon.Operator;
                 }
             }
             m_operator_currentid++;
@@ -1043,13 +1043,13 @@ namespace OTSIncAReportGraph.Controls
         {
             if (m_list_historyapolygon.Count() < 1 || m_operator_currentid < 0)
                 return;
-            HistoryApolygon histortyapolygon = m_list_historyapolygon[m_operator_currentid];
+            HistoryApolygon historyapolygon = m_list_historyapolygon[m_operator_currentid];
 
             foreach (BaseObject baseobject in m_list_baseobject)
             {
-                if (histortyapolygon.APolygonID == ((DParticle)baseobject).ID)
+                if (historyapolygon.APolygonID == ((DParticle)baseobject).ID)
                 {
-                    ((DParticle)baseobject).Operator = histortyapolygon.OldOperator;
+                    ((DParticle)baseobject).Operator = historyapolygon.OldOperator;
                 }
             }
             m_operator_currentid--;

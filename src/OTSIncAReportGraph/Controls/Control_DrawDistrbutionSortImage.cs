@@ -48,7 +48,7 @@ namespace OTSIncAReportGraph.Controls
         public Frm_UserProgress m_frm_userprogress;
         public float m_f_zoom_record = 1F;
         private float m_f_zoom_max = 4;
-        private float m_f_zoom_mix = 0.5F;
+        private float m_f_zoom_min = 0.5F;
         public float m_f_ruler_size = 100;
         private float m_f_old_ruler_size = 100;
         public float m_f_onepixel_size = 4.5F;
@@ -325,23 +325,23 @@ namespace OTSIncAReportGraph.Controls
             {
                 if (m_is_multiselect_rectangle == true && m_multiselect_rect.Width > 0 && m_multiselect_rect.Height > 0)
                 {
-                    Graphics draphics_rect = e.Graphics;
-                    draphics_rect.DrawRectangle(new Pen(Color.Blue), m_multiselect_rect.X, m_multiselect_rect.Y,
+                    Graphics graphics_rect = e.Graphics;
+                    graphics_rect.DrawRectangle(new Pen(Color.Blue), m_multiselect_rect.X, m_multiselect_rect.Y,
                         m_multiselect_rect.Width, m_multiselect_rect.Height);
 
                     SolidBrush solidBrushblue_rect = new SolidBrush(Color.FromArgb(50, Color.SkyBlue));
-                    draphics_rect.FillRectangle(solidBrushblue_rect, m_multiselect_rect.X, m_multiselect_rect.Y,
+                    graphics_rect.FillRectangle(solidBrushblue_rect, m_multiselect_rect.X, m_multiselect_rect.Y,
                                        m_multiselect_rect.Width, m_multiselect_rect.Height);
                 }
 
                 if (m_is_multiselect_ellipse == true && m_multiselect_rect.Width > 0 && m_multiselect_rect.Height > 0)
                 {
-                    Graphics draphics_ellipse = e.Graphics;
-                    draphics_ellipse.DrawEllipse(new Pen(Color.Blue), m_multiselect_rect.X, m_multiselect_rect.Y,
+                    Graphics graphics_ellipse = e.Graphics;
+                    graphics_ellipse.DrawEllipse(new Pen(Color.Blue), m_multiselect_rect.X, m_multiselect_rect.Y,
                         m_multiselect_rect.Width, m_multiselect_rect.Height);
 
                     SolidBrush solidBrushblue_ellipse = new SolidBrush(Color.FromArgb(50, Color.SkyBlue));
-                    draphics_ellipse.FillEllipse(solidBrushblue_ellipse, m_multiselect_rect.X, m_multiselect_rect.Y,
+                    graphics_ellipse.FillEllipse(solidBrushblue_ellipse, m_multiselect_rect.X, m_multiselect_rect.Y,
                         m_multiselect_rect.Width, m_multiselect_rect.Height);
                 }
             }
@@ -351,13 +351,13 @@ namespace OTSIncAReportGraph.Controls
             {
                 SolidBrush whitebrush = new SolidBrush(Color.White);
                 //显示分类标签
-                string shwostr = sp.ShowStr;
-                SizeF stringSize = e.Graphics.MeasureString(shwostr, new Font("宋体", 9));
+                string showstr = sp.ShowStr;
+                SizeF stringSize = e.Graphics.MeasureString(showstr, new Font("宋体", 9));
 
                 e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(125, m_c_ColumnRectangleColor)),
                     sp.RectF.X + sp.RectF.Width - stringSize.Width - 3, sp.RectF.Y, stringSize.Width, stringSize.Height+3);
 
-                e.Graphics.DrawString(shwostr, new Font("宋体", 9)
+                e.Graphics.DrawString(showstr, new Font("宋体", 9)
                     ,new SolidBrush(Color.Black), sp.RectF.X + sp.RectF.Width - stringSize.Width-3, sp.RectF.Y + 3);
             }
 
@@ -418,7 +418,7 @@ namespace OTSIncAReportGraph.Controls
             }
             else  //向下滚动
             {
-                if (m_f_zoom_record >= m_f_zoom_mix)
+                if (m_f_zoom_record >= m_f_zoom_min)
                 {
                     m_f_widthandheight_js = -m_f_zoom_increment;
 
@@ -780,12 +780,12 @@ namespace OTSIncAReportGraph.Controls
             {
                 m_mythread_state = true;
 
-                Point tempFrame = (Point)in_obj;
+                Point point_endpoint = (Point)in_obj;
                 m_OTSIncAReportFun.Connection_ForDrawDistrbutionSortImage();//连接
                 Thread.Sleep(500);
                 if (m_OTSIncAReportFun.m_SEMConnectionState)
                 {
-                    m_OTSIncAReportFun.MoveSemToPointXY_ForDrawDistrbutionSortImage(tempFrame.X, tempFrame.Y);
+                    m_OTSIncAReportFun.MoveSemToPointXY_ForDrawDistrbutionSortImage(point_endpoint.X, point_endpoint.Y);
                 }
                 Thread.Sleep(500);
                 m_OTSIncAReportFun.DisConnectSEM_ForDrawDistrbutionSortImage();
@@ -796,33 +796,33 @@ namespace OTSIncAReportGraph.Controls
 
         private void ShowXRay(DParticle in_dparticle)
         {
-            uint[] XrayCounts = new uint[2000];
-            uint[] BSECounts = new uint[2000];
-            int xlen = 0;
-            m_OTSIncAReportFun.GetXrayByParticleTagIDAndFieldID_ForDrawDistrbutionImageAndBSE(in_dparticle.CLRTagID, in_dparticle.CLRFieldID, out XrayCounts,out BSECounts, out xlen);
+            uint[] search_xray = new uint[2000];
+            uint[] analysis_xray = new uint[2000];
+            int xray_id = 0;
+            m_OTSIncAReportFun.GetXrayByParticleTagIDAndFieldID_ForDrawDistrbutionImageAndBSE(in_dparticle.CLRTagID, in_dparticle.CLRFieldID, out search_xray,out analysis_xray, out xray_id);
             string gooddbname = "";
             string goodname = "";
-            OTSSysSTDMgrClass m_OTSSysSTDMgrClass = new OTSSysSTDMgrClass();
+            OTSSysSTDMgrClass sysstdmgrclr = new OTSSysSTDMgrClass();
             if (in_dparticle.STDTypeID < 1000)
             {
-                goodname = m_OTSSysSTDMgrClass.GetEnumSTDNameInSTDID(in_dparticle.STDTypeID);
+                goodname = sysstdmgrclr.GetEnumSTDNameInSTDID(in_dparticle.STDTypeID);
                 gooddbname = "默认标准库";
             }
             else if (in_dparticle.STDTypeID >= 1000 && in_dparticle.STDTypeID < 10000)
             {
-                goodname = m_OTSSysSTDMgrClass.GetUserSTDNameInSTDId(m_OTSIncAReportFun.m_COTSReportProjFileMgrClr.
+                goodname = sysstdmgrclr.GetUserSTDNameInSTDId(m_OTSIncAReportFun.m_COTSReportProjFileMgrClr.
                       GetWorkingSmplMsrReslMgr().GetSmplMsrResultFile().GetSample(), in_dparticle.STDTypeID);
                 gooddbname = "用户定义标准库";
             }
             else if (in_dparticle.STDTypeID > 10000)
             {
-                goodname = m_OTSSysSTDMgrClass.GetUserSTDNameInSTDId(m_OTSIncAReportFun.m_COTSReportProjFileMgrClr.
+                goodname = sysstdmgrclr.GetUserSTDNameInSTDId(m_OTSIncAReportFun.m_COTSReportProjFileMgrClr.
                     GetWorkingSmplMsrReslMgr().GetSmplMsrResultFile().GetSample(), in_dparticle.STDTypeID);
 
                 if (gooddbname == "") gooddbname = "系统标准库";
             }
             control_XRayTable1.Visible = false;
-            control_XRayTable1.SetXRayShowLineValue(XrayCounts, BSECounts);
+            control_XRayTable1.SetXRayShowLineValue(search_xray, analysis_xray);
             control_XRayTable1.GoodName = goodname + "(" + in_dparticle.STDTypeID.ToString() + ")";
             control_XRayTable1.STDName = gooddbname;
             control_XRayTable1.Visible = true;

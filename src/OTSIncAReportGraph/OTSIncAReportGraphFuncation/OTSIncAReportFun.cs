@@ -136,46 +136,46 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             Rectangle rect = GetOneFieldWidthAndHeight(in_list_point);
             one_field_width_pixel = rect.Width;
             one_field_height_pixel = rect.Height;
-            int max_x = 10000000;
-            int min_x = -10000000;
-            int max_y = 10000000;
-            int min_y = -10000000;
+            int min_x = 10000000;
+            int max_x = -10000000;
+            int min_y = 10000000;
+            int max_y = -10000000;
             for (int i = 0; i < in_list_point.Count<Point>(); i++)
             {
                 Point pp = in_list_point[i];
-                if (pp.X > min_x)
-                    min_x = pp.X;
-                if (pp.Y > min_y)
-                    min_y = pp.Y;
-
-                if (pp.X < max_x)
+                if (pp.X > max_x)
                     max_x = pp.X;
-                if (pp.Y < max_y)
+                if (pp.Y > max_y)
                     max_y = pp.Y;
+
+                if (pp.X < min_x)
+                    min_x = pp.X;
+                if (pp.Y < min_y)
+                    min_y = pp.Y;
             }
-            min_x = min_x - max_x;//需要偏移取整
+            max_x = max_x - min_x;//需要偏移取整
             //偏移
-            min_y = min_y - max_y;//需要偏移取整
+            max_y = max_y - min_y;//需要偏移取整
             //偏移
             if (one_field_width_pixel != 0)
-                min_x = (min_x / one_field_width_pixel + 1) * one_field_width_pixel;
+                max_x = (max_x / one_field_width_pixel + 1) * one_field_width_pixel;
             if (one_field_height_pixel != 0)
-                min_y = (min_y / one_field_height_pixel + 1) * one_field_height_pixel;
+                max_y = (max_y / one_field_height_pixel + 1) * one_field_height_pixel;
 
             if (one_field_width_pixel != 0)
-                min_x = (min_x / one_field_width_pixel) * in_width;
+                max_x = (max_x / one_field_width_pixel) * in_width;
             else
-                min_x = 0;
+                max_x = 0;
 
             if (one_field_height_pixel != 0)
-                min_y = (min_y / one_field_height_pixel) * in_height;
+                max_y = (max_y / one_field_height_pixel) * in_height;
             else
-                min_y = 0;
+                max_y = 0;
 
             Rectangle zerorect = new Rectangle(0, 0, 0, 0);
             if (in_list_point.Count > 0)
             {
-                zerorect = new Rectangle(0, 0, min_x, min_y);
+                zerorect = new Rectangle(0, 0, max_x, max_y);
             }
             return zerorect;
         }
@@ -277,49 +277,49 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
         /// <returns></returns>
         public Rectangle GetOneFieldWidthAndHeight(List<Point> in_list_point)
         {
-            int aa = -10000000;
-            int bb = -10000000;
+            int max_x = -10000000;
+            int max_y = -10000000;
 
-            int aa2 = -10000000;
-            int bb2 = -10000000;
+            int second_max_x = -10000000;
+            int second_max_y = -10000000;
             for (int i = 0; i < in_list_point.Count<Point>(); i++)
             {
-                if (aa < in_list_point[i].X)
-                    aa = in_list_point[i].X;
-                if (bb < in_list_point[i].Y)
-                    bb = in_list_point[i].Y;
+                if (max_x < in_list_point[i].X)
+                    max_x = in_list_point[i].X;
+                if (max_y < in_list_point[i].Y)
+                    max_y = in_list_point[i].Y;
             }
             for (int i = 0; i < in_list_point.Count<Point>(); i++)
             {
-                if (aa2 < in_list_point[i].X)
+                if (second_max_x < in_list_point[i].X)
                 {
-                    if (!(aa == in_list_point[i].X))
-                        aa2 = in_list_point[i].X;
+                    if (!(max_x == in_list_point[i].X))
+                        second_max_x = in_list_point[i].X;
                 }
-                if (bb2 < in_list_point[i].Y)
+                if (second_max_y < in_list_point[i].Y)
                 {
-                    if(!(bb == in_list_point[i].Y ))
-                    bb2 = in_list_point[i].Y;
+                    if(!(max_y == in_list_point[i].Y ))
+                    second_max_y = in_list_point[i].Y;
                 }
             }
             
-            if (aa2 == -10000000)
-                aa2 = 0;
-            if (bb2 == -10000000)
-                bb2 = 0;
-            Rectangle rect = new Rectangle(0, 0, aa - aa2, bb - bb2);
+            if (second_max_x == -10000000)
+                second_max_x = 0;
+            if (second_max_y == -10000000)
+                second_max_y = 0;
+            Rectangle rect = new Rectangle(0, 0, max_x - second_max_x, max_y - second_max_y);
             if (rect.Width == 0 || rect.Height == 0)
             {
                 //如果视域的宽度为0或者高度为0，就不进入有效的分支里
                 CSmplMsrResultFileMgrClr cscsmplmsrresultfilemgrclr = m_COTSReportProjFileMgrClr.GetWorkingSmplMsrReslMgr();
-                double dd = cscsmplmsrresultfilemgrclr.GetSmplMsrResultFile().GetSample().GetSEMDataMsr().GetScanFieldSize();
-                double d4 = 0;
-                if (dd != 0)
+                double scanfield_width = cscsmplmsrresultfilemgrclr.GetSmplMsrResultFile().GetSample().GetSEMDataMsr().GetScanFieldSize();
+                double scanfield_height = 0;
+                if (scanfield_width != 0)
                 {
-                    d4 = dd / 4 * 3;
+                    scanfield_height = scanfield_width / 4 * 3;
                 }
-                rect.Width = (int)dd;
-                rect.Height = (int)d4;
+                rect.Width = (int)scanfield_width;
+                rect.Height = (int)scanfield_height;
             }
             return rect;
         }
@@ -578,25 +578,25 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
         /// <returns></returns>
         public Rectangle GetWlRectTopLeftAndRect(List<Point> in_list_point,int in_width,int in_height)
         {
-            int aa = 100000000;
-            int bb = 100000000;
+            int min_x = 100000000;
+            int min_y = 100000000;
 
-            int cc = -100000000;
-            int dd = -100000000;
+            int max_x = -100000000;
+            int max_y = -100000000;
             for (int i = 0; i < in_list_point.Count; i++)
             {
-                if (aa > in_list_point[i].X)
-                    aa = in_list_point[i].X;
-                if (bb > in_list_point[i].Y)
-                    bb = in_list_point[i].Y;
+                if (min_x > in_list_point[i].X)
+                    min_x = in_list_point[i].X;
+                if (min_y > in_list_point[i].Y)
+                    min_y = in_list_point[i].Y;
 
-                if (cc < in_list_point[i].X)
-                    cc = in_list_point[i].X;
-                if (dd < in_list_point[i].Y)
-                    dd = in_list_point[i].Y;
+                if (max_x < in_list_point[i].X)
+                    max_x = in_list_point[i].X;
+                if (max_y < in_list_point[i].Y)
+                    max_y = in_list_point[i].Y;
 
             }
-            Rectangle rect = new Rectangle(aa, bb, ( cc - aa), (  dd - bb));
+            Rectangle rect = new Rectangle(min_x, min_y, ( max_x - min_x), (  max_y - min_y));
             return rect;
         }
         /// <summary>
@@ -754,8 +754,8 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
 
             //计算背景里的一个视域的宽度和高度
             m_Control_DrawDistrbutionImageAndBSE.m_OneField_Screen_BackRectf = new RectangleF(0, 0, (float)field_width, (float)field_height);
-            Rectangle gg = GetOneFieldWidthAndHeight(list_point);
-            m_Control_DrawDistrbutionImageAndBSE.m_OneField_OTS_Rectf = (RectangleF)gg;
+            Rectangle onefield_ots_rect = GetOneFieldWidthAndHeight(list_point);
+            m_Control_DrawDistrbutionImageAndBSE.m_OneField_OTS_Rectf = (RectangleF)onefield_ots_rect;
 
             m_Control_DrawDistrbutionImageAndBSE.m_backrectf = (RectangleF)ConvertAndGetMaxRect(list_point, field_width, field_height);
             #region 计算标尺
@@ -785,14 +785,14 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
                 DField tmp_dfield = new DField();
                 tmp_dfield.FieldID = list[i].GetOTSFieldData().GetId().ToString();
                 tmp_dfield.Show_Rect = new Rectangle(field_screen_point, new Size(field_width, field_height));
-                tmp_dfield.OTS_RECT = new RectangleF((float)field_physics_point.X, (float)field_physics_point.Y, (float)gg.Width, (float)gg.Height);
+                tmp_dfield.OTS_RECT = new RectangleF((float)field_physics_point.X, (float)field_physics_point.Y, (float)onefield_ots_rect.Width, (float)onefield_ots_rect.Height);
                 m_Control_DrawDistrbutionImageAndBSE.m_list_dfield.Add(tmp_dfield);
 
                 foreach (COTSParticleClr sparticle in ss)
                 {
                     List<COTSSegmentClr> ss_segments = new List<COTSSegmentClr>();
                     ss_segments = sparticle.GetFeature().GetSegmentsList();
-                    List<DSegment> ddsegmenet = new List<DSegment>();
+                    List<DSegment> list_dsegment = new List<DSegment>();
                     DParticle dpparticle = new DParticle();
                     dpparticle.CLRTagID = sparticle.GetTagId();
                     dpparticle.CLRFieldID = sparticle.GetFieldId();
@@ -818,21 +818,21 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
                             List<Color> list_color = new List<Color>();
                             for (int mm = 0; mm < ssslength; mm++)
                             {
-                                int m_sizex = ssegment.GetStart() + mm;
-                                int m_sizey = ssegment.GetHeight();
-                                if (m_sizex < 0)
-                                    m_sizex = 0;
-                                if (m_sizex >= field_width)
-                                    m_sizex = field_width - 1;
-                                if (m_sizey < 0)
-                                    m_sizey = 0;
-                                if (m_sizey >= field_height)
-                                    m_sizey = field_height - 1;
-                                list_color.Add(fm.GetPixel(m_sizex, m_sizey));
+                                int pixel_x = ssegment.GetStart() + mm;
+                                int pixel_y = ssegment.GetHeight();
+                                if (pixel_x < 0)
+                                    pixel_x = 0;
+                                if (pixel_x >= field_width)
+                                    pixel_x = field_width - 1;
+                                if (pixel_y < 0)
+                                    pixel_y = 0;
+                                if (pixel_y >= field_height)
+                                    pixel_y = field_height - 1;
+                                list_color.Add(fm.GetPixel(pixel_x, pixel_y));
                             }
                             tt.Color = dpparticle.Color;
                             tt.List_Colors = list_color;
-                            ddsegmenet.Add(tt);
+                            list_dsegment.Add(tt);
 
                             fm.Dispose();
 
@@ -843,7 +843,7 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
 
                     dpparticle.Zoom_DisPlayMultiplier = 0.5f;
                     dpparticle.Zoom_DisPlay = true;
-                    dpparticle.DSegments = ddsegmenet;
+                    dpparticle.DSegments = list_dsegment;
                     dpparticle.Rect = dpparticle.GetRectFromDSegment();
                     dpparticle.GPath = dpparticle.GetRegionFromDSegments();
                     dpparticle.SmallRect = dpparticle.GetSmallRectangleFromRect();
@@ -1139,8 +1139,8 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
 
             //计算背景里的一个视域的宽度和高度
             m_Control_DrawdistrbutionsortImage.m_OneField_Screen_BackRectf = new RectangleF(0, 0, (float)field_width, (float)field_height);
-            Rectangle gg = GetOneFieldWidthAndHeight(list_point);
-            m_Control_DrawdistrbutionsortImage.m_OneField_OTS_Rectf = (RectangleF)gg;
+            Rectangle onefield_ots_rect = GetOneFieldWidthAndHeight(list_point);
+            m_Control_DrawdistrbutionsortImage.m_OneField_OTS_Rectf = (RectangleF)onefield_ots_rect;
             m_Control_DrawdistrbutionsortImage.m_frm_userprogress.SetProgressValueAndText(18, "计算标尺....");
             Rectangle temprectg = GetOneFieldWidthAndHeight(list_point);
             double pixel_size = Convert.ToDouble(temprectg.Width) / Convert.ToDouble(field_width);
@@ -1169,7 +1169,7 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
                     List<COTSSegmentClr> ss_segments = new List<COTSSegmentClr>();
 
                     ss_segments = sparticle.GetFeature().GetSegmentsList();
-                    List<DSegment> ddsegmenet = new List<DSegment>();
+                    List<DSegment> list_dsegment = new List<DSegment>();
                     DParticle dpparticle = new DParticle();
                     dpparticle.CLRFieldID = sparticle.GetFieldId();
                     dpparticle.CLRTagID = sparticle.GetTagId();
@@ -1195,22 +1195,22 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
                             List<Color> list_color = new List<Color>();
                             for (int mm = 0; mm < ssslength; mm++)
                             {
-                                int m_sizex = ssegment.GetStart() + mm;
-                                int m_sizey = ssegment.GetHeight();
-                                if (m_sizex < 0)
-                                    m_sizex = 0;
-                                if (m_sizex >= field_width)
-                                    m_sizex = field_width - 1;
-                                if (m_sizey < 0)
-                                    m_sizey = 0;
-                                if (m_sizey >= field_height)
-                                    m_sizey = field_height - 1;
-                                list_color.Add(fm.GetPixel(m_sizex, m_sizey));
+                                int pixel_x = ssegment.GetStart() + mm;
+                                int pixel_y = ssegment.GetHeight();
+                                if (pixel_x < 0)
+                                    pixel_x = 0;
+                                if (pixel_x >= field_width)
+                                    pixel_x = field_width - 1;
+                                if (pixel_y < 0)
+                                    pixel_y = 0;
+                                if (pixel_y >= field_height)
+                                    pixel_y = field_height - 1;
+                                list_color.Add(fm.GetPixel(pixel_x, pixel_y));
                             }
                             #endregion
                             tt.Color = dpparticle.Color;
                             tt.List_Colors = list_color;
-                            ddsegmenet.Add(tt);
+                            list_dsegment.Add(tt);
                             fm.Dispose();
 
                         }
@@ -1219,7 +1219,7 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
 
                     dpparticle.Zoom_DisPlayMultiplier = 0.5f;
                     dpparticle.Zoom_DisPlay = true;
-                    dpparticle.DSegments = ddsegmenet;
+                    dpparticle.DSegments = list_dsegment;
                     dpparticle.Rect = dpparticle.GetRectFromDSegment();
                     dpparticle.GPath = dpparticle.GetRegionFromDSegments();
                     dpparticle.SmallRect = dpparticle.GetSmallRectangleFromRect();
@@ -1312,19 +1312,19 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             #region 排序片散点图2图像局部初始化 1
             for (int i = 0; i < m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution.Count; i++)
             {
-                float m_tmp_f = 0;
+                float previous_bottom = 0;
                 if (i == 0)
                 {
-                    m_tmp_f = 0;
+                    previous_bottom = 0;
                 }
                 else
                 {
-                    m_tmp_f = m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution[i - 1].RectF.Y + m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution[i - 1].RectF.Height - 10;
+                    previous_bottom = m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution[i - 1].RectF.Y + m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution[i - 1].RectF.Height - 10;
 
                 }
                 //用的是现在的一个SortPartictDistribution
                 m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution[i].RectF = new RectangleF(
-                    m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution[i].RectF.X, m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution[i].RectF.Y + m_tmp_f, m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution[i].RectF.Width,
+                    m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution[i].RectF.X, m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution[i].RectF.Y + previous_bottom, m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution[i].RectF.Width,
                     m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution[i].GetSortGridHeight() + 50);
 
             }
@@ -1339,9 +1339,9 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             #region 排序片散点图3生成备份图像
             foreach (SortParticleDistribution sss in m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution)
             {
-                SortParticleDistribution sssss = (SortParticleDistribution)sss.Clone();
-                m_Control_DrawdistrbutionsortImage.m_old_list_sortparticledistribution.Add(sssss);
-                foreach (DParticle d in sssss.List_DParticle)
+                SortParticleDistribution old_sortparticledistribution = (SortParticleDistribution)sss.Clone();
+                m_Control_DrawdistrbutionsortImage.m_old_list_sortparticledistribution.Add(old_sortparticledistribution);
+                foreach (DParticle d in old_sortparticledistribution.List_DParticle)
                 {
                     d.Rect = d.GetRectFromDSegment();
                 }
