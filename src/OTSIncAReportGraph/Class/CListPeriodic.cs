@@ -11,7 +11,6 @@ namespace OTSIncAReportGraph.Class
         {
             List<Periodic> list_periodic = new List<Periodic>();
             Periodic new_line = new Periodic();
-            new_line = new Periodic();
             new_line.XH = "1";
             new_line.YZZL = "1.008"; new_line.FH = "H"; new_line.YWM = "Hydrogen"; new_line.SX1 = ""; new_line.SX2 = ""; new_line.SX3 = ""; new_line.ZWYSM = "氢"; new_line.FL = "img_Hexagonal";
             list_periodic.Add(new_line);

@@ -1,4 +1,3 @@
-using OTSIncAReportGraph.Class;
 using System.Collections.Generic;
 using System.Drawing;
 

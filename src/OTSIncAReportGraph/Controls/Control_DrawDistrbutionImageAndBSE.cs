@@ -209,7 +209,7 @@ namespace OTSIncAReportGraph.Controls
             for (int i = 0; i < m_list_dfield.Count; i++)
             {
                 DField new_dp = new DField();
-                new_dp.Show_Rect = new RectangleF(m_list_dfield[i].Show_Rect.X, m_list_dfield[i].Show_Rect.Y, m_list_dfield[i].Show_Rect.Width, m_list_dfield[i].Show_Rect.Height);
+                new_dp.Show_Rect = m_list_dfield[i].Show_Rect;
                 m_old_list_dfield.Add(new_dp);
             }
             control_XRayTable1.Visible = false;
@@ -290,7 +290,7 @@ namespace OTSIncAReportGraph.Controls
             }
             if (m_is_showgrid)
             {               
-                RectangleF temp_m_backrectf = (RectangleF)Rectangle.Round(new RectangleF(m_backrectf.X, m_backrectf.Y, m_backrectf.Width, m_backrectf.Height));
+                RectangleF temp_m_backrectf = Rectangle.Round(m_backrectf);
                 ControlPaint.DrawBorder(e.Graphics, Rectangle.Ceiling(temp_m_backrectf), Color.BurlyWood, 1, ButtonBorderStyle.Solid,
                     Color.BurlyWood, 1, ButtonBorderStyle.Solid,
                     Color.BurlyWood, 1, ButtonBorderStyle.Solid,
@@ -448,7 +448,7 @@ namespace OTSIncAReportGraph.Controls
                     foreach (BaseObject baseobject in m_list_baseobject)
                     {
                         baseobject.IsDragging = true;
-                        baseobject.DraggingPoint = (PointF)e.Location;
+                        baseobject.DraggingPoint = e.Location;
                         m_isDrag = true;
                         m_beforedrag_pointf = e.Location;
                     }
@@ -531,7 +531,7 @@ namespace OTSIncAReportGraph.Controls
             Point wl_now_point = new Point(Convert.ToInt32((e.X - m_backrectf.X) * m_f_onepixel_size / m_f_zoom_record), Convert.ToInt32((e.Y - m_backrectf.Y) * m_f_onepixel_size / m_f_zoom_record));
 
             wl_now_point = new Point(Convert.ToInt32(wl_now_point.X + m_back_wl_rectf.X), Convert.ToInt32(m_back_wl_rectf.Y + m_back_wl_rectf.Height - wl_now_point.Y));//加入
-            Point ots_now_point = m_OTSIncAReportFun.ChangeOTSToSemCoord(new Point(wl_now_point.X, wl_now_point.Y));
+            Point ots_now_point = m_OTSIncAReportFun.ChangeOTSToSemCoord(wl_now_point);
 
             ots_now_point.X = Convert.ToInt32(ots_now_point.X + m_OneField_OTS_Rectf.Width / 2);
             ots_now_point.Y = Convert.ToInt32(ots_now_point.Y - m_OneField_OTS_Rectf.Height / 2);
@@ -650,7 +650,7 @@ namespace OTSIncAReportGraph.Controls
                         this.CMenuStrip.Items[2].Enabled = true;
                         this.CMenuStrip.Items[3].Enabled = true;
                         Point tempotspoint = GetOTSPointByFieldID(select_dparticle.CLRFieldID);
-                        m_sem_mouse_now_point = m_OTSIncAReportFun.ChangeOTSToSemCoord(new Point(tempotspoint.X, tempotspoint.Y));
+                        m_sem_mouse_now_point = m_OTSIncAReportFun.ChangeOTSToSemCoord(tempotspoint);
                         m_str_mouseshow_left = "视域位置:" + m_sem_mouse_now_point.X.ToString() + ":" + m_sem_mouse_now_point.Y.ToString();
 
 
@@ -706,9 +706,9 @@ namespace OTSIncAReportGraph.Controls
         /// <returns></returns>
         private void ShowXRay(DParticle in_dparticle)
         {
-            uint[] search_xray = new uint[2000];
-            uint[] analysis_xray = new uint[2000];
-            int xray_id = 0;
+            uint[] search_xray;
+            uint[] analysis_xray;
+            int xray_id;
             m_OTSIncAReportFun.GetXrayByParticleTagIDAndFieldID_ForDrawDistrbutionImageAndBSE(in_dparticle.CLRTagID, in_dparticle.CLRFieldID, out search_xray, out analysis_xray, out xray_id);
 
             string str_stdname = "";//显示标准库的名称，比如说默认标准库
@@ -864,7 +864,7 @@ namespace OTSIncAReportGraph.Controls
                 {
                     m_mythread = new Thread(Thread_GO);
                 }
-                m_mythread.Start(new System.Drawing.Point(m_sem_mouse_now_point.X, m_sem_mouse_now_point.Y));
+                m_mythread.Start(m_sem_mouse_now_point);
             }
 
 
@@ -911,8 +911,7 @@ namespace OTSIncAReportGraph.Controls
         {
             if (this.Width != m_backrectf.Width)
             {
-                float f_widthandheight_js = 0;
-                f_widthandheight_js = -((m_backrectf.Width - this.Width) / m_old_backrectf.Width);
+                float f_widthandheight_js = -((m_backrectf.Width - this.Width) / m_old_backrectf.Width);
                 m_f_zoom_record += f_widthandheight_js;
 
                 ImageZoomByIncrement(f_widthandheight_js, 0, 0);
@@ -928,15 +927,14 @@ namespace OTSIncAReportGraph.Controls
             #region 检验画图图像是否需要放大
             if (this.Height != m_backrectf.Height)
             {
-                float f_widthandheight_js = 0;
-                f_widthandheight_js = -((m_backrectf.Height - this.Height) / m_old_backrectf.Height);
+                float f_widthandheight_js = -((m_backrectf.Height - this.Height) / m_old_backrectf.Height);
                 m_f_zoom_record += f_widthandheight_js;
                 ImageZoomByIncrement(f_widthandheight_js, 0, 0);
             }
             #endregion
 
             int int_panleftlable = (int)(this.Width - m_backrectf.Width) / 2;          
-            MoveImageToPoint(new PointF((float)int_panleftlable, 0));//对面板本身的坐标进行了移动
+            MoveImageToPoint(new PointF(int_panleftlable, 0));//对面板本身的坐标进行了移动
         }
         /// <summary>
         /// 使整体图像完整显示于控件窗口中
@@ -965,10 +963,8 @@ namespace OTSIncAReportGraph.Controls
             }
             else
             {
-                double double_fitratewidth = 0;//宽的适配比率
-                double double_fitrateheight = 0;//高的适配比率
-                double_fitratewidth = Math.Abs((double_controlwidth / double_picsizewidth));
-                double_fitrateheight = Math.Abs((double_controlheight / double_picsizeheight));
+                double double_fitratewidth = Math.Abs((double_controlwidth / double_picsizewidth));//宽的适配比率
+                double double_fitrateheight = Math.Abs((double_controlheight / double_picsizeheight));//高的适配比率
                 if (1 - double_fitratewidth > 1 - double_fitrateheight)
                 {
                     WidthMate();

@@ -173,8 +173,8 @@ namespace OTSIncAReportGraph.Controls
 
             SortParticleDistribution SortPD_3 = new SortParticleDistribution();
             SortPD_3.RectF = new RectangleF(ClientRectangle.X, ClientRectangle.Y, 800, ClientRectangle.Height);
-            SortPD_3.ShowStr = "CCCCC的颗粒[尺寸<3的颗粒]"; ;
-            SortPD_3.Size_Min = 0; SortPD_3.Size_Max = 1; ;
+            SortPD_3.ShowStr = "CCCCC的颗粒[尺寸<3的颗粒]";
+            SortPD_3.Size_Min = 0; SortPD_3.Size_Max = 1;
 
             foreach (DParticle dp in m_list_baseobject)
             {
@@ -600,13 +600,12 @@ namespace OTSIncAReportGraph.Controls
                     {
                         if (WhetherInRange(dp.GPath.PathPoints, e.Location))
                         {
-                            DParticle dp_1 = (DParticle)dp;
-                            if (dp_1.Operator == "显示" || dp_1.Operator == "选择")
+                            if (dp.Operator == "显示" || dp.Operator == "选择")
                             {                                
                                 CMenuStrip.Items[0].Enabled = true;
-                                CMenuStrip.Items[0].Tag = dp_1;
+                                CMenuStrip.Items[0].Tag = dp;
                                 CMenuStrip.Items[1].Enabled = true;
-                                if (dp_1.Operator == "选择")
+                                if (dp.Operator == "选择")
                                 {
                                     CMenuStrip.Items[1].Text = "取消颗粒选择";
                                 }
@@ -621,7 +620,7 @@ namespace OTSIncAReportGraph.Controls
                                 else
                                     CMenuStrip.Items[4].Enabled = false;
                                 //显示右键左下角XY值
-                                Point oldBSECoord = m_OTSIncAReportFun.GetOTSPointFromOld_list_sortparticledistribution(dp_1.CLRFieldID, dp_1.CLRTagID, this);
+                                Point oldBSECoord = m_OTSIncAReportFun.GetOTSPointFromOld_list_sortparticledistribution(dp.CLRFieldID, dp.CLRTagID, this);
                                 Point newSEMCoord = m_OTSIncAReportFun.ChangeOTSToSemCoord(oldBSECoord);
                                 m_sem_mouse_now_point = newSEMCoord;
                                 m_str_mouseshow_left = "视域位置:" + newSEMCoord.X.ToString() + ":" + newSEMCoord.Y.ToString();
@@ -695,37 +694,35 @@ namespace OTSIncAReportGraph.Controls
                 {
                     foreach (DParticle dp in sp.List_DParticle)
                     {
-                        DParticle dp_1 = (DParticle)dp;
-
-                        if (WhetherInRange(dp_1.GPath.PathPoints, e.Location))
+                        if (WhetherInRange(dp.GPath.PathPoints, e.Location))
                         {
                             #region 鼠标移到颗粒上面，颗粒颜色显示变亮
-                            if (dp_1.Operator == "显示")
+                            if (dp.Operator == "显示")
                             {
-                                dp_1.IsMouseMove = true;
-                                ShowXRay((DParticle)dp);
+                                dp.IsMouseMove = true;
+                                ShowXRay(dp);
                             }
                             #endregion
                         }
                         else
                         {
-                            dp_1.IsMouseMove = false;
-                            if (dp_1.Operator_ShowXRay != "选定显示XRAY")
+                            dp.IsMouseMove = false;
+                            if (dp.Operator_ShowXRay != "选定显示XRAY")
                             {
-                                HideXRay((DParticle)dp);
+                                HideXRay(dp);
                             }
                         }
                         if (dp.IsDragging)//当鼠标左键按住后，所有图形跟着鼠标移动
                         {
-                            foreach (DSegment ds in dp_1.DSegments)
+                            foreach (DSegment ds in dp.DSegments)
                             {
                                 ds.Rect = new RectangleF(ds.Rect.X + e.X - dp.DraggingPoint.X, ds.Rect.Y + e.Y - dp.DraggingPoint.Y, ds.Rect.Width, ds.Rect.Height);
                                 ds.DraggingPoint = e.Location;
                             }
                             dp.DraggingPoint = e.Location;
-                            dp_1.Rect = dp_1.GetRectFromDSegment();
-                            dp_1.GPath = dp_1.GetRegionFromDSegments();
-                            dp_1.SmallRect = dp_1.GetSmallRectangleFromRect();
+                            dp.Rect = dp.GetRectFromDSegment();
+                            dp.GPath = dp.GetRegionFromDSegments();
+                            dp.SmallRect = dp.GetSmallRectangleFromRect();
                         }
                     }
                 }
@@ -796,9 +793,9 @@ namespace OTSIncAReportGraph.Controls
 
         private void ShowXRay(DParticle in_dparticle)
         {
-            uint[] search_xray = new uint[2000];
-            uint[] analysis_xray = new uint[2000];
-            int xray_id = 0;
+            uint[] search_xray;
+            uint[] analysis_xray;
+            int xray_id;
             m_OTSIncAReportFun.GetXrayByParticleTagIDAndFieldID_ForDrawDistrbutionImageAndBSE(in_dparticle.CLRTagID, in_dparticle.CLRFieldID, out search_xray,out analysis_xray, out xray_id);
             string gooddbname = "";
             string goodname = "";
@@ -1045,7 +1042,6 @@ namespace OTSIncAReportGraph.Controls
                 for (int i = 0, count = new_list_baseobject.Count(); i < count; i++)
                 {
                     float float_min_diameter = 10000000;
-                    String id = "";
                     DParticle min_DP = new DParticle();
                     foreach (DParticle dp in new_list_baseobject)
                     {
@@ -1053,7 +1049,6 @@ namespace OTSIncAReportGraph.Controls
                         if (float_min_diameter > dp.FSize)
                         {
                             float_min_diameter = dp.FSize;
-                            id = dp.ID;
                             min_DP = dp;
                         }
                     }
@@ -1067,7 +1062,6 @@ namespace OTSIncAReportGraph.Controls
                 for (int i = 0, count = new_list_baseobject.Count(); i < count; i++)
                 {
                     float float_max_diameter = 0;
-                    String id = "";
                     DParticle max_DP = new DParticle();
                     foreach (DParticle dp in new_list_baseobject)
                     {
@@ -1075,7 +1069,6 @@ namespace OTSIncAReportGraph.Controls
                         if (float_max_diameter < dp.FSize)
                         {
                             float_max_diameter = dp.FSize;
-                            id = dp.ID;
                             max_DP = dp;
                         }
                     }
@@ -1239,7 +1232,7 @@ namespace OTSIncAReportGraph.Controls
             }
             if (m_sem_mouse_now_point.X != 0 && m_sem_mouse_now_point.Y != 0)
             {
-                m_mythread.Start(new Point(m_sem_mouse_now_point.X, m_sem_mouse_now_point.Y));
+                m_mythread.Start(m_sem_mouse_now_point);
             }
         }
         #endregion

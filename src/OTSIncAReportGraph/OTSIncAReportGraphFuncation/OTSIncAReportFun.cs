@@ -494,17 +494,14 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
 
            for (int i = 0; i < m_list_COTSFieldMgrClr.Count<COTSFieldMgrClr>(); i++)
             {
-                List<COTSParticleClr> list_particle = new List<COTSParticleClr>();
-                list_particle = m_list_COTSFieldMgrClr[i].GetOTSFieldData().GetParticleList();
+                List<COTSParticleClr> list_particle = m_list_COTSFieldMgrClr[i].GetOTSFieldData().GetParticleList();
                 for (int j = 0; j < list_particle.Count<COTSParticleClr>(); j++)
                 {
                     if (list_particle[j].GetTagId() == in_clr_tagid)
                     {
                         if (list_particle[j].GetFieldId() == in_clr_fieldid)
                         {
-                            uint[] pos_search_xray = new uint[2000];
-                            List<CPosXrayClr> list_anlasis_pos_xray = new List<CPosXrayClr>();
-                            list_anlasis_pos_xray = m_list_COTSFieldMgrClr[i].GetAnalysisPosXrayList();
+                            List<CPosXrayClr> list_anlasis_pos_xray = m_list_COTSFieldMgrClr[i].GetAnalysisPosXrayList();
                             for (int xx = 0; xx < list_anlasis_pos_xray.Count<CPosXrayClr>(); xx++)
                             {
                                 if (list_anlasis_pos_xray[xx].GetIndex() == list_particle[j].GetAnalysisId())
@@ -514,14 +511,12 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
                                 }
                             }
 
-                            List<CPosXrayClr> list_search_pos_xray = new List<CPosXrayClr>();
-                            list_search_pos_xray = m_list_COTSFieldMgrClr[i].GetSearchPosXrayList();
+                            List<CPosXrayClr> list_search_pos_xray = m_list_COTSFieldMgrClr[i].GetSearchPosXrayList();
                             for (int yy = 0; yy < list_search_pos_xray.Count<CPosXrayClr>(); yy++)
                             {
                                 if (list_search_pos_xray[yy].GetIndex() == list_particle[j].GetSearchId())
                                 {
-                                    int pi = list_search_pos_xray[yy].GetIndex();
-                                    xray_id = pi;
+                                    xray_id = list_search_pos_xray[yy].GetIndex();
                                     Search_xray = list_search_pos_xray[yy].GetXrayData();
                                 }
                             }
@@ -554,8 +549,7 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             {
                 for (int i = 0; i < m_list_COTSFieldMgrClr.Count<COTSFieldMgrClr>(); i++)
                 {
-                    List<COTSParticleClr> ss_list = new List<COTSParticleClr>();
-                    ss_list = m_list_COTSFieldMgrClr[i].GetOTSFieldData().GetParticleList();
+                    List<COTSParticleClr> ss_list = m_list_COTSFieldMgrClr[i].GetOTSFieldData().GetParticleList();
                     for (int wd = 0; wd < ss_list.Count<COTSParticleClr>(); wd++)
                     {
                         if (ss_list[wd].GetTagId() == selectedparticle[wi].CLRTagID)
@@ -616,14 +610,12 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             }
             else if (in_stdtypeid >= 1000 && in_stdtypeid < 10000)
             {
-                string cc = "";
-                cc = syscolor.Get16HexColorByUserSTD(in_cotssampleclr, in_stdtypeid);
+                string cc = syscolor.Get16HexColorByUserSTD(in_cotssampleclr, in_stdtypeid);
                 color = OTSIncAReportGraph.Class.DrawFuncation.colorHx16toRGB(cc);
             }
             else if (in_stdtypeid > 10000)
             {
-                string cc = "";
-                cc = syscolor.Get16HexColorByUserSTD(in_cotssampleclr, in_stdtypeid);
+                string cc = syscolor.Get16HexColorByUserSTD(in_cotssampleclr, in_stdtypeid);
                 color = OTSIncAReportGraph.Class.DrawFuncation.colorHx16toRGB(cc);
             }
             return color;
@@ -686,8 +678,6 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             long end_y = m_SEMStageData.GetYAxis().GetEnd();
             //负载台y中心坐标
             long Scentre_y = (start_y + end_y) / 2;
-            long Ecentre_x = Scentre_x;
-            long Ecentre_y = Scentre_y;
             if (m_SEMStageData.GetXAxisDir() == (int)OTS_X_AXIS_DIRECTION.LEFT_TOWARD)
             {
                 SemCoord.X = -1 * (POTSCoord.X -Convert.ToInt32(Scentre_x));
@@ -744,27 +734,27 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             int field_height = 0;
             for (int i = 0; i < list.Count<COTSFieldMgrClr>(); i++)
             {
-                Rectangle rr = (Rectangle)list[i].GetBSEImage().GetImageRect();
+                Rectangle rr = list[i].GetBSEImage().GetImageRect();
                 field_width = rr.Width;
                 field_height = rr.Height;
-                Point point_physics = (Point)list[i].GetOTSFieldData().GetPosition();
+                Point point_physics = list[i].GetOTSFieldData().GetPosition();
                 list_point.Add(point_physics);
                 //中心点
             }
 
             //计算背景里的一个视域的宽度和高度
-            m_Control_DrawDistrbutionImageAndBSE.m_OneField_Screen_BackRectf = new RectangleF(0, 0, (float)field_width, (float)field_height);
+            m_Control_DrawDistrbutionImageAndBSE.m_OneField_Screen_BackRectf = new RectangleF(0, 0, field_width, field_height);
             Rectangle onefield_ots_rect = GetOneFieldWidthAndHeight(list_point);
-            m_Control_DrawDistrbutionImageAndBSE.m_OneField_OTS_Rectf = (RectangleF)onefield_ots_rect;
+            m_Control_DrawDistrbutionImageAndBSE.m_OneField_OTS_Rectf = onefield_ots_rect;
 
-            m_Control_DrawDistrbutionImageAndBSE.m_backrectf = (RectangleF)ConvertAndGetMaxRect(list_point, field_width, field_height);
+            m_Control_DrawDistrbutionImageAndBSE.m_backrectf = ConvertAndGetMaxRect(list_point, field_width, field_height);
             #region 计算标尺
             m_Control_DrawDistrbutionImageAndBSE.m_frm_userprogress.SetProgressValueAndText(18, "计算标尺....");
             Rectangle temprectg = GetOneFieldWidthAndHeight(list_point);
             double pixel_size = Convert.ToDouble(temprectg.Width) / Convert.ToDouble(field_width);
             m_Control_DrawDistrbutionImageAndBSE.m_f_onepixel_size = (float)pixel_size;
             Rectangle wl_rect = GetWlRectTopLeftAndRect(list_point, temprectg.Width, temprectg.Height);
-            m_Control_DrawDistrbutionImageAndBSE.m_back_wl_rectf = new RectangleF((float)wl_rect.X, (float)wl_rect.Y, (float)wl_rect.Width, (float)wl_rect.Height);
+            m_Control_DrawDistrbutionImageAndBSE.m_back_wl_rectf = wl_rect;
             #endregion
             m_Control_DrawDistrbutionImageAndBSE.m_frm_userprogress.SetProgressValueAndText(20, "组建整图数据....");
             float i_f_progress = 0;
@@ -778,20 +768,18 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             for (int i = 0; i < list.Count<COTSFieldMgrClr>(); i++)
             {
                 m_Control_DrawDistrbutionImageAndBSE.m_frm_userprogress.SetProgressValueAndText(20 + (int)(i_f_progress * (i + 1)), "已完成第" + (i) + "个视域数据组建,共" + m_list_COTSFieldMgrClr.Count + "个视域...");
-                List<COTSParticleClr> ss = new List<COTSParticleClr>();
-                ss = list[i].GetOTSFieldData().GetParticleList();
-                Point field_physics_point = (Point)list[i].GetOTSFieldData().GetPosition();
+                List<COTSParticleClr> ss = list[i].GetOTSFieldData().GetParticleList();
+                Point field_physics_point = list[i].GetOTSFieldData().GetPosition();
                 Point field_screen_point = GetFieldPhysicsConvertToScreen(list_point, field_width, field_height, field_physics_point);
                 DField tmp_dfield = new DField();
                 tmp_dfield.FieldID = list[i].GetOTSFieldData().GetId().ToString();
                 tmp_dfield.Show_Rect = new Rectangle(field_screen_point, new Size(field_width, field_height));
-                tmp_dfield.OTS_RECT = new RectangleF((float)field_physics_point.X, (float)field_physics_point.Y, (float)onefield_ots_rect.Width, (float)onefield_ots_rect.Height);
+                tmp_dfield.OTS_RECT = new RectangleF(field_physics_point.X, field_physics_point.Y, onefield_ots_rect.Width, onefield_ots_rect.Height);
                 m_Control_DrawDistrbutionImageAndBSE.m_list_dfield.Add(tmp_dfield);
 
                 foreach (COTSParticleClr sparticle in ss)
                 {
-                    List<COTSSegmentClr> ss_segments = new List<COTSSegmentClr>();
-                    ss_segments = sparticle.GetFeature().GetSegmentsList();
+                    List<COTSSegmentClr> ss_segments = sparticle.GetFeature().GetSegmentsList();
                     List<DSegment> list_dsegment = new List<DSegment>();
                     DParticle dpparticle = new DParticle();
                     dpparticle.CLRTagID = sparticle.GetTagId();
@@ -892,8 +880,7 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             }
 #endregion
 #region 2、把传入的CGridDataClr组件里的CGridColumnClr相加
-            List<CGridColumnClr> list_columnclr = new List<CGridColumnClr>();
-            list_columnclr = ls_list_cgriddataclr[0].GetGridColumnList();
+            List<CGridColumnClr> list_columnclr = ls_list_cgriddataclr[0].GetGridColumnList();
             if (list_columnclr == null)
             {
                 m_Control_DrawDistrbutionImageAndBSE.m_LogFunExport.TraceErrorLog("(OTSIncAReportFun.GetDrawDistrbutionImageAndBSE_ByQuery)在对分布图进行条件计算时，传入组件的CGridDataClr中的列为空GetGridColumnList，请检查！");
@@ -903,8 +890,7 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             foreach (CGridColumnClr gci in list_columnclr)
             {
                 string ItemName = gci.GetName();
-                List<CGridRowClr> list_row = new List<CGridRowClr>();
-                list_row = gci.GetRowList();
+                List<CGridRowClr> list_row = gci.GetRowList();
                 if (list_row == null)
                 {
                     m_Control_DrawDistrbutionImageAndBSE.m_LogFunExport.TraceErrorLog("(OTSIncAReportFun.GetDrawDistrbutionImageAndBSE_ByQuery)在对分布图进行条件计算时，传入组件的CGridDataClr中的行为空GetRowList，请检查！");
@@ -949,28 +935,22 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
                 List<COTSParticleClr> list_cotsparticle = list_fieldata.GetParticleList();
                 for (int j = 0; j < list_cotsparticle.Count; j++)
                 {
-                    List<COTSSegmentClr> list_cotsegment = list_cotsparticle[j].GetFeature().GetSegmentsList();
                     if (list_cotsparticle[j].GetTagId() == in_clr_tagid && list_cotsparticle[j].GetFieldId() == in_clr_fieldid)
                     {
-                        List<COTSSegmentClr> list_cotsegment_segmemt = list_cotsparticle[j].GetFeature().GetSegmentsList();
-                        List<CPosXrayClr> list_anlasis_pos_xray = new List<CPosXrayClr>();
-                        list_anlasis_pos_xray = list_fieldmgr[i].GetAnalysisPosXrayList();
+                        List<CPosXrayClr> list_anlasis_pos_xray = list_fieldmgr[i].GetAnalysisPosXrayList();
                         for (int xx = 0; xx < list_anlasis_pos_xray.Count<CPosXrayClr>(); xx++)
                         {
                             if (list_anlasis_pos_xray[xx].GetIndex() == list_cotsparticle[j].GetAnalysisId())
                             {
-                                int index = list_anlasis_pos_xray[xx].GetIndex();
                                 Analysis_xray = list_anlasis_pos_xray[xx].GetXrayData();
                             }
                         }
 
-                        List<CPosXrayClr> list_search_pos_xray = new List<CPosXrayClr>();
-                        list_search_pos_xray = list_fieldmgr[i].GetSearchPosXrayList();
+                        List<CPosXrayClr> list_search_pos_xray = list_fieldmgr[i].GetSearchPosXrayList();
                         for (int xx = 0; xx < list_search_pos_xray.Count<CPosXrayClr>(); xx++)
                         {
                             if (list_search_pos_xray[xx].GetIndex() == list_cotsparticle[j].GetSearchId())
                             {
-                                int index = list_search_pos_xray[xx].GetIndex();
                                 Search_xray = list_search_pos_xray[xx].GetXrayData();
                             }
                         }
@@ -1004,8 +984,7 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             {
                 for (int i = 0; i < m_list_COTSFieldMgrClr.Count<COTSFieldMgrClr>(); i++)
                 {
-                    List<COTSParticleClr> ss_list = new List<COTSParticleClr>();
-                    ss_list = m_list_COTSFieldMgrClr[i].GetOTSFieldData().GetParticleList();
+                    List<COTSParticleClr> ss_list = m_list_COTSFieldMgrClr[i].GetOTSFieldData().GetParticleList();
                     for (int wd = 0; wd < ss_list.Count<COTSParticleClr>(); wd++)
                     {
                         if (ss_list[wd].GetTagId() == selectedparticle[wi].CLRTagID)
@@ -1040,35 +1019,29 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
 
             for (int i = 0; i < m_list_COTSFieldMgrClr.Count<COTSFieldMgrClr>(); i++)
             {
-                List<COTSParticleClr> list_particle = new List<COTSParticleClr>();
-                list_particle = m_list_COTSFieldMgrClr[i].GetOTSFieldData().GetParticleList();
+                List<COTSParticleClr> list_particle = m_list_COTSFieldMgrClr[i].GetOTSFieldData().GetParticleList();
                 for (int j = 0; j < list_particle.Count<COTSParticleClr>(); j++)
                 {
                     if (list_particle[j].GetTagId() == in_clr_tagid)
                     {
                         if (list_particle[j].GetFieldId() == in_clr_fieldid)
                         {
-                            uint[] pos_search_xray = new uint[2000];
-                            List<CPosXrayClr> list_anlasis_pos_xray = new List<CPosXrayClr>();
-                            list_anlasis_pos_xray = m_list_COTSFieldMgrClr[i].GetAnalysisPosXrayList();
+                            List<CPosXrayClr> list_anlasis_pos_xray = m_list_COTSFieldMgrClr[i].GetAnalysisPosXrayList();
                             for (int xx = 0; xx < list_anlasis_pos_xray.Count<CPosXrayClr>(); xx++)
                             {
                                 if (list_anlasis_pos_xray[xx].GetIndex() == list_particle[j].GetAnalysisId())
                                 {
-                                    int pp = list_anlasis_pos_xray[xx].GetIndex();
-                                    xray_id = pp;
+                                    xray_id = list_anlasis_pos_xray[xx].GetIndex();
                                     Analysis_xray = list_anlasis_pos_xray[xx].GetXrayData();
                                 }
                             }
 
-                            List<CPosXrayClr> list_search_pos_xray = new List<CPosXrayClr>();
-                            list_search_pos_xray = m_list_COTSFieldMgrClr[i].GetSearchPosXrayList();
+                            List<CPosXrayClr> list_search_pos_xray = m_list_COTSFieldMgrClr[i].GetSearchPosXrayList();
                             for (int yy = 0; yy < list_search_pos_xray.Count<CPosXrayClr>(); yy++)
                             {
                                 if (list_search_pos_xray[yy].GetIndex() == list_particle[j].GetSearchId())
                                 {
-                                    int pp = list_search_pos_xray[yy].GetIndex();
-                                    xray_id = pp;
+                                    xray_id = list_search_pos_xray[yy].GetIndex();
                                     Search_xray = list_search_pos_xray[yy].GetXrayData();
                                 }
                             }
@@ -1096,7 +1069,7 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
                     {
                         if (ff.GetFieldId() == in_fieldid && ff.GetTagId() == in_tagid)
                         {
-                            OneFieldPoint = (Point)cfieldlist.GetOTSFieldData().GetPosition();
+                            OneFieldPoint = cfieldlist.GetOTSFieldData().GetPosition();
                         }
                     }
                 }
@@ -1129,18 +1102,18 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             int field_height = 0;
             for (int i = 0; i < list.Count<COTSFieldMgrClr>(); i++)
             {
-                Rectangle rr = (Rectangle)list[i].GetBSEImage().GetImageRect();
+                Rectangle rr = list[i].GetBSEImage().GetImageRect();
                 field_width = rr.Width;
                 field_height = rr.Height;
-                Point point_physics = (Point)list[i].GetOTSFieldData().GetPosition();
+                Point point_physics = list[i].GetOTSFieldData().GetPosition();
                 list_point.Add(point_physics);
                 //中心点
             }
 
             //计算背景里的一个视域的宽度和高度
-            m_Control_DrawdistrbutionsortImage.m_OneField_Screen_BackRectf = new RectangleF(0, 0, (float)field_width, (float)field_height);
+            m_Control_DrawdistrbutionsortImage.m_OneField_Screen_BackRectf = new RectangleF(0, 0, field_width, field_height);
             Rectangle onefield_ots_rect = GetOneFieldWidthAndHeight(list_point);
-            m_Control_DrawdistrbutionsortImage.m_OneField_OTS_Rectf = (RectangleF)onefield_ots_rect;
+            m_Control_DrawdistrbutionsortImage.m_OneField_OTS_Rectf = onefield_ots_rect;
             m_Control_DrawdistrbutionsortImage.m_frm_userprogress.SetProgressValueAndText(18, "计算标尺....");
             Rectangle temprectg = GetOneFieldWidthAndHeight(list_point);
             double pixel_size = Convert.ToDouble(temprectg.Width) / Convert.ToDouble(field_width);
@@ -1158,17 +1131,14 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             for (int i = 0; i < list.Count<COTSFieldMgrClr>(); i++)
             {
                 m_Control_DrawdistrbutionsortImage.m_frm_userprogress.SetProgressValueAndText(20 + (int)(i_f_progress * (i + 1)), "已完成第" + (i) + "个数据,共" + m_list_COTSFieldMgrClr.Count + "个数据...");
-                List<COTSParticleClr> ss = new List<COTSParticleClr>();
-                ss = list[i].GetOTSFieldData().GetParticleList();
+                List<COTSParticleClr> ss = list[i].GetOTSFieldData().GetParticleList();
                 //由于粒子在Field中的起点与Filed的OTS坐标的中心点不是一个点，所以这样写
-                Point point_fieldorigin = (Point) list[i].GetOTSFieldData().GetPosition();
+                Point point_fieldorigin = list[i].GetOTSFieldData().GetPosition();
                 Point field_screen_point = GetFieldPhysicsConvertToScreen(list_point, field_width, field_height, point_fieldorigin);
 
                 foreach (COTSParticleClr sparticle in ss)
                 {
-                    List<COTSSegmentClr> ss_segments = new List<COTSSegmentClr>();
-
-                    ss_segments = sparticle.GetFeature().GetSegmentsList();
+                    List<COTSSegmentClr> ss_segments = sparticle.GetFeature().GetSegmentsList();
                     List<DSegment> list_dsegment = new List<DSegment>();
                     DParticle dpparticle = new DParticle();
                     dpparticle.CLRFieldID = sparticle.GetFieldId();
@@ -1247,8 +1217,7 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution.Clear();
             m_Control_DrawdistrbutionsortImage.m_old_list_sortparticledistribution.Clear();
             m_Control_DrawdistrbutionsortImage.m_f_zoom_record = 1;
-            List<CGridColumnClr> list_columnclr = new List<CGridColumnClr>();
-            list_columnclr = ls_list_cgriddataclr[0].GetGridColumnList();
+            List<CGridColumnClr> list_columnclr = ls_list_cgriddataclr[0].GetGridColumnList();
             
             if (list_columnclr == null)
             {
@@ -1260,11 +1229,10 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             foreach (CGridColumnClr gci in list_columnclr)
             {
                 string ItemName = gci.GetName();
-                List<CGridRowClr> list_row = new List<CGridRowClr>();
-                list_row = gci.GetRowList();
+                List<CGridRowClr> list_row = gci.GetRowList();
                 SortParticleDistribution sortparticledistribution = new SortParticleDistribution();
                 sortparticledistribution.RectF = new RectangleF(
-                    m_Control_DrawdistrbutionsortImage.ClientRectangle.X, m_Control_DrawdistrbutionsortImage.ClientRectangle.Y,800, (float)m_Control_DrawdistrbutionsortImage.ClientRectangle.Height);
+                    m_Control_DrawdistrbutionsortImage.ClientRectangle.X, m_Control_DrawdistrbutionsortImage.ClientRectangle.Y,800, m_Control_DrawdistrbutionsortImage.ClientRectangle.Height);
                 sortparticledistribution.ShowStr = ItemName;
                 m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution.Add(sortparticledistribution);
 
