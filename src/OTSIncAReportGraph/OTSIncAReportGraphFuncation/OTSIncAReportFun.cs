@@ -734,9 +734,9 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             int field_height = 0;
             for (int i = 0; i < list.Count<COTSFieldMgrClr>(); i++)
             {
-                Rectangle rr = list[i].GetBSEImage().GetImageRect();
-                field_width = rr.Width;
-                field_height = rr.Height;
+                Rectangle image_rect = list[i].GetBSEImage().GetImageRect();
+                field_width = image_rect.Width;
+                field_height = image_rect.Height;
                 Point point_physics = list[i].GetOTSFieldData().GetPosition();
                 list_point.Add(point_physics);
                 //中心点
@@ -793,18 +793,18 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
                     {
                         foreach (COTSSegmentClr ssegment in ss_segments)
                         {
-                            DSegment tt = new DSegment();
+                            DSegment dsegment = new DSegment();
                             //先设置单点的的Rect的坐标是 原图像的坐标
-                            tt.Rect = new Rectangle((ssegment.GetStart() + field_screen_point.X), (ssegment.GetHeight() + field_screen_point.Y), ssegment.GetLength(), 1);
+                            dsegment.Rect = new Rectangle((ssegment.GetStart() + field_screen_point.X), (ssegment.GetHeight() + field_screen_point.Y), ssegment.GetLength(), 1);
                             //设置1个DSegment有垂直的1个象素的宽度
 
-                            byte[] tmp_fm = list[i].GetBSEImage().GetImageDataPtr();
+                            byte[] bse_data = list[i].GetBSEImage().GetImageDataPtr();
                             int twidth = list[i].GetBSEImage().GetWidth();
                             int theight = list[i].GetBSEImage().GetHeight();
-                            Bitmap fm = OTSIncAReportGraph.Class.DrawFuncation.ToGrayBitmap(tmp_fm, twidth, theight);
-                            int ssslength = ssegment.GetLength();
+                            Bitmap bse_bitmap = OTSIncAReportGraph.Class.DrawFuncation.ToGrayBitmap(bse_data, twidth, theight);
+                            int segment_length = ssegment.GetLength();
                             List<Color> list_color = new List<Color>();
-                            for (int mm = 0; mm < ssslength; mm++)
+                            for (int mm = 0; mm < segment_length; mm++)
                             {
                                 int pixel_x = ssegment.GetStart() + mm;
                                 int pixel_y = ssegment.GetHeight();
@@ -816,13 +816,13 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
                                     pixel_y = 0;
                                 if (pixel_y >= field_height)
                                     pixel_y = field_height - 1;
-                                list_color.Add(fm.GetPixel(pixel_x, pixel_y));
+                                list_color.Add(bse_bitmap.GetPixel(pixel_x, pixel_y));
                             }
-                            tt.Color = dpparticle.Color;
-                            tt.List_Colors = list_color;
-                            list_dsegment.Add(tt);
+                            dsegment.Color = dpparticle.Color;
+                            dsegment.List_Colors = list_color;
+                            list_dsegment.Add(dsegment);
 
-                            fm.Dispose();
+                            bse_bitmap.Dispose();
 
                         }
                     }
@@ -1093,8 +1093,8 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             }
             else
                 tmp_datasource_id = m_Control_DrawdistrbutionsortImage.DataSourceID;
-            CSmplMsrResultFileMgrClr rrs = m_COTSReportProjFileMgrClr.GetASmplMsrResultMgrById(tmp_datasource_id);
-            List<COTSFieldMgrClr> list = rrs.GetOTSFieldMgrList();
+            CSmplMsrResultFileMgrClr cscsmplmsrresultfilemgrclr = m_COTSReportProjFileMgrClr.GetASmplMsrResultMgrById(tmp_datasource_id);
+            List<COTSFieldMgrClr> list = cscsmplmsrresultfilemgrclr.GetOTSFieldMgrList();
             m_list_COTSFieldMgrClr = list;
             m_Control_DrawdistrbutionsortImage.m_frm_userprogress.SetProgressValueAndText(15, "开始组建图像资源....");
             List<Point> list_point = new List<Point>();
@@ -1102,9 +1102,9 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             int field_height = 0;
             for (int i = 0; i < list.Count<COTSFieldMgrClr>(); i++)
             {
-                Rectangle rr = list[i].GetBSEImage().GetImageRect();
-                field_width = rr.Width;
-                field_height = rr.Height;
+                Rectangle image_rect = list[i].GetBSEImage().GetImageRect();
+                field_width = image_rect.Width;
+                field_height = image_rect.Height;
                 Point point_physics = list[i].GetOTSFieldData().GetPosition();
                 list_point.Add(point_physics);
                 //中心点
@@ -1152,18 +1152,18 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
 
                         foreach (COTSSegmentClr ssegment in ss_segments)
                         {
-                            DSegment tt = new DSegment();
+                            DSegment dsegment = new DSegment();
                             //先设置单点的的Rect的坐标是 原图像的坐标
-                            tt.Rect = new Rectangle((ssegment.GetStart() + field_screen_point.X), (ssegment.GetHeight() + field_screen_point.Y), ssegment.GetLength(), 1);
+                            dsegment.Rect = new Rectangle((ssegment.GetStart() + field_screen_point.X), (ssegment.GetHeight() + field_screen_point.Y), ssegment.GetLength(), 1);
 
                             #region 图像运算符，计算DSegment坐标点来确定颜色
-                            byte[] tmp_fm = list[i].GetBSEImage().GetImageDataPtr();
+                            byte[] bse_data = list[i].GetBSEImage().GetImageDataPtr();
                             int twidth = list[i].GetBSEImage().GetWidth();
                             int theight = list[i].GetBSEImage().GetHeight();
-                            Bitmap fm = OTSIncAReportGraph.Class.DrawFuncation.ToGrayBitmap(tmp_fm, twidth, theight);
-                            int ssslength = ssegment.GetLength();
+                            Bitmap bse_bitmap = OTSIncAReportGraph.Class.DrawFuncation.ToGrayBitmap(bse_data, twidth, theight);
+                            int segment_length = ssegment.GetLength();
                             List<Color> list_color = new List<Color>();
-                            for (int mm = 0; mm < ssslength; mm++)
+                            for (int mm = 0; mm < segment_length; mm++)
                             {
                                 int pixel_x = ssegment.GetStart() + mm;
                                 int pixel_y = ssegment.GetHeight();
@@ -1175,13 +1175,13 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
                                     pixel_y = 0;
                                 if (pixel_y >= field_height)
                                     pixel_y = field_height - 1;
-                                list_color.Add(fm.GetPixel(pixel_x, pixel_y));
+                                list_color.Add(bse_bitmap.GetPixel(pixel_x, pixel_y));
                             }
                             #endregion
-                            tt.Color = dpparticle.Color;
-                            tt.List_Colors = list_color;
-                            list_dsegment.Add(tt);
-                            fm.Dispose();
+                            dsegment.Color = dpparticle.Color;
+                            dsegment.List_Colors = list_color;
+                            list_dsegment.Add(dsegment);
+                            bse_bitmap.Dispose();
 
                         }
                     }
