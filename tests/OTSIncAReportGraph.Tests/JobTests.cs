@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using NSOTSController;
 using OTSIncAReportGraph.Class;
 using OTSIncAReportGraph.Controls;
+using OTSIncAReportGraph.OTSIncAReportGraphFuncation;
 using OTSINTERFACE;
 using OTSSysMgrTools;
 using Xunit;
@@ -69,6 +70,14 @@ namespace OTSIncAReportGraph.Tests
                 Assert.Equal(zoomed.Y - 20, dp.GetRectFromDSegment().Y, 2);
                 Assert.Equal(back.X + 30, h.Bse.BackRectF.X, 2);
             }
+            // one column of two fields (200 x 300) in a view as wide as the image and lower than it: the whole image is fitted by its height
+            using (Host h = new Host(1, 2))
+            {
+                h.Bse.Dock = DockStyle.None;
+                h.Bse.Size = new Size((int)h.Bse.BackRectF.Width, 250);
+                h.Bse.FullGraphMate();
+                Assert.Equal(250, h.Bse.BackRectF.Height, 2);
+            }
         }
 
         [Fact]
@@ -112,6 +121,12 @@ namespace OTSIncAReportGraph.Tests
                 Assert.Same(field.GetAnalysisPosXrayList()[8].GetXrayData(), Ui.Field<uint[]>(table, "m_analysisxray"));
                 Ui.Mouse(h.Bse, "OnMouseMove", MouseButtons.None, new PointF(200, 140));
                 Assert.False(table.Visible);
+                h.Proj.GetWorkingSmplMsrReslMgr().GetSmplMsrResultFile().GetSample().SetUserSTD(10000, "系统夹杂物", "#00FF80");
+                DParticle dp = Particle(h.Bse.m_list_baseobject, 1, 7);
+                dp.STDTypeID = 10000;
+                Ui.Mouse(h.Bse, "OnMouseMove", MouseButtons.None, Ui.Centre(dp));
+                Assert.Equal("系统夹杂物(10000)", table.GoodName);
+                Assert.Equal("系统标准库", table.STDName);
 
                 h.Query();
                 Control_XRayTable sorttable = h.Sort.Controls.OfType<Control_XRayTable>().Single();
@@ -119,6 +134,11 @@ namespace OTSIncAReportGraph.Tests
                 Assert.True(sorttable.Visible);
                 Assert.Equal("MnS(2)", sorttable.GoodName);
                 Assert.Equal("默认标准库", sorttable.STDName);
+                DParticle sp = Particle(SortParticles(h.Sort), 2, 1);
+                sp.STDTypeID = 10000;
+                Ui.Mouse(h.Sort, "OnMouseMove", MouseButtons.None, Ui.Centre(sp));
+                Assert.Equal("系统夹杂物(10000)", sorttable.GoodName);
+                Assert.Equal("系统标准库", sorttable.STDName);
             }
         }
 
@@ -230,6 +250,10 @@ namespace OTSIncAReportGraph.Tests
                     if (i > 0)
                         Assert.Equal(grids[i - 1].RectF.Bottom - 10, grids[i].RectF.Y, 2);
                 }
+                // a second query that no longer lists a particle leaves it out of every grid
+                columns[0].GetRowList().RemoveAt(0);
+                h.Sort.SetCGridDataClr(new List<CGridDataClr> { new CGridDataClr(columns) });
+                Assert.Equal(new[] { 3, 4, 4, 4, 4, 4, 4, 4 }, h.Sort.m_list_sortparticledistribution.Select(g => g.List_DParticle.Count));
             }
         }
 
@@ -249,6 +273,10 @@ namespace OTSIncAReportGraph.Tests
 
                 DParticle random = h.Sort.GetRondemDParticle(10, 20, 5, 4, 3);
                 Assert.Equal(new float[] { 20, 21, 22, 23 }, random.DSegments.Select(s => s.Rect.Y));
+                // rows grow and shrink: some row starts left of the one above it, and no row jumps to x <= 0
+                random = h.Sort.GetRondemDParticle(1000, 20, 50, 200, 5);
+                Assert.Contains(Enumerable.Range(1, 199), i => random.DSegments[i].Rect.X < random.DSegments[i - 1].Rect.X);
+                Assert.All(random.DSegments, s => Assert.True(s.Rect.X > 0));
                 Assert.Equal(255, h.Sort.GetRandomColor().A);
             }
         }
@@ -304,6 +332,16 @@ namespace OTSIncAReportGraph.Tests
                 Assert.Contains(moved, Ui.Log(() => Ui.Menu(h.Sort, Ui.Centre(Particle(SortParticles(h.Sort), 3, 0)), 4), moved));
                 Assert.Equal(new PointF(-600, -450), SemPosition());
                 Thread.Sleep(1200);
+                // connecting again while connected disconnects, and the view no longer takes the SEM for connected
+                foreach (Control view in new Control[] { h.Bse, h.Sort })
+                {
+                    OTSIncAReportFun fun = Ui.Field<OTSIncAReportFun>(view, "m_OTSIncAReportFun");
+                    string method = view == h.Bse ? "Connection_ForDrawDistrbutionImageAndBSE" : "Connection_ForDrawDistrbutionSortImage";
+                    Ui.Call(fun, method);
+                    Assert.True(fun.m_SEMConnectionState);
+                    Ui.Call(fun, method);
+                    Assert.False(fun.m_SEMConnectionState);
+                }
             }
         }
 

@@ -77,10 +77,12 @@ namespace OTSIncAReportGraph.Tests
             COTSSampleClr sample = new COTSSampleClr(new CSEMDataMsrClr(600));
             sample.SetUserSTD(1001, "A", "#8000FF");
             sample.SetUserSTD(20001, "B", "#00FF80");
+            sample.SetUserSTD(10000, "C", "#80FF00");
             OTSIncAReportFun fun = new OTSIncAReportFun((object)null, Proj(new CSEMStageDataClr(), sample));
             Assert.Equal(ColorTranslator.FromHtml("#FF0000"), fun.GetColorBySTDTypeIDForBSEAndSorImage(sample, null, 1));
             Assert.Equal(ColorTranslator.FromHtml("#8000FF"), fun.GetColorBySTDTypeIDForBSEAndSorImage(sample, null, 1001));
             Assert.Equal(ColorTranslator.FromHtml("#00FF80"), fun.GetColorBySTDTypeIDForBSEAndSorImage(sample, null, 20001));
+            Assert.Equal(ColorTranslator.FromHtml("#80FF00"), fun.GetColorBySTDTypeIDForBSEAndSorImage(sample, null, 10000));
         }
         #endregion
 
@@ -92,8 +94,11 @@ namespace OTSIncAReportGraph.Tests
             {
                 DParticle dp = JobTests.Particle(h.Bse.m_list_baseobject, 0, 7);
                 Ui.Menu(h.Bse, Ui.Centre(dp), 2);
+                DParticle listed = JobTests.Particle(h.Bse.m_list_baseobject, 0, 0);
+                Ui.Menu(h.Bse, Ui.Centre(listed), 2);
                 h.Query();
                 Assert.Equal("删除", dp.Operator);
+                Assert.Equal("删除", listed.Operator);
                 Assert.Equal(3, h.Bse.GetParticleNumberByState("不显示"));
 
                 string log = Ui.Log(() => h.Bse.SetCGridDataClr(null));

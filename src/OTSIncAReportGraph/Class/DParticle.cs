@@ -168,7 +168,8 @@ namespace OTSIncAReportGraph.Class
             Graphics g = e.Graphics;
             if (!m_zoom_display)
             {
-                g.FillRectangle(new SolidBrush(m_color), m_smallrect);
+                using (SolidBrush brush = new SolidBrush(m_color))
+                    g.FillRectangle(brush, m_smallrect);
                 return;
             }
             foreach (DSegment ds in m_dsegments)
@@ -177,11 +178,12 @@ namespace OTSIncAReportGraph.Class
             }
             if (m_operator == "选择")
             {
-                g.DrawRectangle(new Pen(Color.Red, 2), m_rect.X - 2, m_rect.Y - 2, m_rect.Width + 4, m_rect.Height + 4);
+                using (Pen pen = new Pen(Color.Red, 2))
+                    g.DrawRectangle(pen, m_rect.X - 2, m_rect.Y - 2, m_rect.Width + 4, m_rect.Height + 4);
             }
             if (m_ismousemove)
             {
-                g.DrawRectangle(new Pen(Color.DodgerBlue, 1), m_rect.X - 1, m_rect.Y - 1, m_rect.Width + 2, m_rect.Height + 2);
+                g.DrawRectangle(Pens.DodgerBlue, m_rect.X - 1, m_rect.Y - 1, m_rect.Width + 2, m_rect.Height + 2);
             }
         }
     }

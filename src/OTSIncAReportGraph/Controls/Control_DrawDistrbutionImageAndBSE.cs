@@ -242,6 +242,7 @@ namespace OTSIncAReportGraph.Controls
             //绘制背景区颜色
             SolidBrush backsolidBrush = new SolidBrush(m_backrangecolor);
             e.Graphics.FillRectangle(backsolidBrush, m_backrectf);
+            backsolidBrush.Dispose();
             /*每次刷新一遍区域画图
              */
             if (m_f_widthandheight_js != 0)
@@ -271,9 +272,10 @@ namespace OTSIncAReportGraph.Controls
                     if (m_multiselect_rect.Width > 0 && m_multiselect_rect.Height > 0)
                     {
                         Graphics g = e.Graphics;
-                        g.DrawRectangle(new Pen(Color.Blue), m_multiselect_rect.X, m_multiselect_rect.Y, m_multiselect_rect.Width, m_multiselect_rect.Height);
+                        g.DrawRectangle(Pens.Blue, m_multiselect_rect.X, m_multiselect_rect.Y, m_multiselect_rect.Width, m_multiselect_rect.Height);
                         SolidBrush solidBrush = new SolidBrush(Color.FromArgb(50, Color.SkyBlue));
                         g.FillRectangle(solidBrush, m_multiselect_rect.X, m_multiselect_rect.Y, m_multiselect_rect.Width, m_multiselect_rect.Height);
+                        solidBrush.Dispose();
                     }
                 }
                 if (m_is_multiselect_ellipse)
@@ -281,9 +283,10 @@ namespace OTSIncAReportGraph.Controls
                     if (m_multiselect_rect.Width > 0 && m_multiselect_rect.Height > 0)
                     {
                         Graphics g = e.Graphics;
-                        g.DrawEllipse(new Pen(Color.Blue), m_multiselect_rect.X, m_multiselect_rect.Y, m_multiselect_rect.Width, m_multiselect_rect.Height);
+                        g.DrawEllipse(Pens.Blue, m_multiselect_rect.X, m_multiselect_rect.Y, m_multiselect_rect.Width, m_multiselect_rect.Height);
                         SolidBrush solidBrush = new SolidBrush(Color.FromArgb(50, Color.SkyBlue));
                         g.FillEllipse(solidBrush, m_multiselect_rect.X, m_multiselect_rect.Y, m_multiselect_rect.Width, m_multiselect_rect.Height);
+                        solidBrush.Dispose();
                     }
                 }
 
@@ -299,14 +302,14 @@ namespace OTSIncAReportGraph.Controls
                 for (int j = 1; j < m_i_grid_showlinesnumber_height; j++)
                 {
                     double gridlines_heightinterval = temp_m_backrectf.Height / m_i_grid_showlinesnumber_height;//水平线纵向间隔
-                    e.Graphics.DrawLine(new Pen(Color.BurlyWood), temp_m_backrectf.X,
+                    e.Graphics.DrawLine(Pens.BurlyWood, temp_m_backrectf.X,
                     Convert.ToInt64(temp_m_backrectf.Y + gridlines_heightinterval * j),//取它的整数部分
                     temp_m_backrectf.X + temp_m_backrectf.Width, Convert.ToInt64(temp_m_backrectf.Y + gridlines_heightinterval * j));//取它的整数部分
                 }
                 for (int k = 1; k < m_i_grid_showlinesnumber_width; k++)
                 {
                     double gridlines_widthinterval = temp_m_backrectf.Width / m_i_grid_showlinesnumber_width;//垂直线横向间隔
-                    e.Graphics.DrawLine(new Pen(Color.BurlyWood), Convert.ToInt64(temp_m_backrectf.X + gridlines_widthinterval * k), temp_m_backrectf.Y,
+                    e.Graphics.DrawLine(Pens.BurlyWood, Convert.ToInt64(temp_m_backrectf.X + gridlines_widthinterval * k), temp_m_backrectf.Y,
                          Convert.ToInt64(temp_m_backrectf.X + gridlines_widthinterval * k), temp_m_backrectf.Y + temp_m_backrectf.Height);//取它的整数部分
                 }
             }
@@ -582,6 +585,7 @@ namespace OTSIncAReportGraph.Controls
                                 }
                             }
                         }
+                        multiselect_path.Dispose();
                     }
                     m_multiselect_rect.Width = 0;
                     m_multiselect_rect.Height = 0;  
@@ -724,7 +728,7 @@ namespace OTSIncAReportGraph.Controls
                 str_goodname = sysstdmgrclr.GetUserSTDNameInSTDId(m_OTSIncAReportFun.m_COTSReportProjFileMgrClr.GetWorkingSmplMsrReslMgr().GetSmplMsrResultFile().GetSample(), in_dparticle.STDTypeID);
                 str_stdname = "用户定义标准库";
             }
-            else if (in_dparticle.STDTypeID > 10000)
+            else if (in_dparticle.STDTypeID >= 10000)
             {
                 str_goodname = sysstdmgrclr.GetUserSTDNameInSTDId(m_OTSIncAReportFun.m_COTSReportProjFileMgrClr.GetWorkingSmplMsrReslMgr().GetSmplMsrResultFile().GetSample(), in_dparticle.STDTypeID);
                 if (str_stdname == "") str_stdname = "系统标准库";
@@ -946,7 +950,7 @@ namespace OTSIncAReportGraph.Controls
             double double_controlheight = this.Height;
             double double_picsizewidth = m_backrectf.Width;
             double double_picsizeheight = m_backrectf.Height;
-            if (double_controlwidth == double_picsizewidth && double_controlheight > double_picsizewidth
+            if (double_controlwidth == double_picsizewidth && double_controlheight > double_picsizeheight
                 || double_controlheight == double_picsizeheight && double_controlwidth > double_picsizewidth)
             {
                 //属于理想适配，不需要做任何的缩放操作
@@ -1004,6 +1008,8 @@ namespace OTSIncAReportGraph.Controls
             region.MakeEmpty();
             region.Union(path);
             bInRange = region.IsVisible(WhetherPoint);
+            path.Dispose();
+            region.Dispose();
 
             return bInRange;
         }
@@ -1018,6 +1024,8 @@ namespace OTSIncAReportGraph.Controls
             region.MakeEmpty();
             region.Union(path);
             bInRange = region.IsVisible(WhetherPoint);
+            path.Dispose();
+            region.Dispose();
 
             return bInRange;
         }

@@ -232,11 +232,9 @@ namespace OTSIncAReportGraph.Controls
             Random RandomNum_First = new Random((int)DateTime.Now.Ticks);//(DateTime.Now.Ticks)库中的Ticks是指从0001-1-1 00:00：00:000到现在的总Ticks
             iRoot = RandomNum_First.Next(255);
             int refreshRoot = 0;
-            Random RandomNum_Sencond = new Random((int)DateTime.Now.Ticks);
-            refreshRoot = RandomNum_Sencond.Next(255);
+            refreshRoot = RandomNum_First.Next(255);
             int refreshSencoRoot = 0;
-            Random RandomNum_Third = new Random((int)DateTime.Now.Ticks);
-            refreshSencoRoot = RandomNum_Third.Next(255);
+            refreshSencoRoot = RandomNum_First.Next(255);
             if (iRoot + refreshRoot > 400)
             {
                 refreshSencoRoot = iRoot + refreshRoot - 400;
@@ -248,13 +246,13 @@ namespace OTSIncAReportGraph.Controls
         public DParticle GetRondemDParticle(int x, int y, int width, int height, int r)
         {
             DParticle dp = new DParticle();
+            Random randomNum_1 = new Random((int)DateTime.Now.Ticks);
             for (int i = 0; i < height; i = i + 1)
             {
                 DSegment ds = new DSegment();
                 ds.Color = GetRandomColor();
 
-                Random randomNum_1 = new Random((int)DateTime.Now.Ticks);
-                int make_1 = randomNum_1.Next(1);
+                int make_1 = randomNum_1.Next(2);
                 if (make_1 == 0)
                 {
                     int make_2 = randomNum_1.Next(r);
@@ -264,7 +262,7 @@ namespace OTSIncAReportGraph.Controls
                 else
                 {
                     int make_2 = randomNum_1.Next(r);
-                    x = -make_2;
+                    x = x - make_2;
                     width = width - make_2;
                 }
                 ds.Rect = new Rectangle(x, y + i, width, 1);
@@ -290,7 +288,7 @@ namespace OTSIncAReportGraph.Controls
 
             foreach (SortParticleDistribution sp in m_list_sortparticledistribution)
             {
-                SolidBrush whitebrush = new SolidBrush(Color.White);
+                Brush whitebrush = Brushes.White;
                 e.Graphics.FillRectangle(whitebrush, sp.RectF);
                 ControlPaint.DrawBorder(e.Graphics, Rectangle.Round(sp.RectF), m_c_ColumnRectangleColor, 3, ButtonBorderStyle.Solid,
                                                m_c_ColumnRectangleColor, 3, ButtonBorderStyle.Solid, m_c_ColumnRectangleColor
@@ -326,39 +324,45 @@ namespace OTSIncAReportGraph.Controls
                 if (m_is_multiselect_rectangle == true && m_multiselect_rect.Width > 0 && m_multiselect_rect.Height > 0)
                 {
                     Graphics graphics_rect = e.Graphics;
-                    graphics_rect.DrawRectangle(new Pen(Color.Blue), m_multiselect_rect.X, m_multiselect_rect.Y,
+                    graphics_rect.DrawRectangle(Pens.Blue, m_multiselect_rect.X, m_multiselect_rect.Y,
                         m_multiselect_rect.Width, m_multiselect_rect.Height);
 
                     SolidBrush solidBrushblue_rect = new SolidBrush(Color.FromArgb(50, Color.SkyBlue));
                     graphics_rect.FillRectangle(solidBrushblue_rect, m_multiselect_rect.X, m_multiselect_rect.Y,
                                        m_multiselect_rect.Width, m_multiselect_rect.Height);
+                    solidBrushblue_rect.Dispose();
                 }
 
                 if (m_is_multiselect_ellipse == true && m_multiselect_rect.Width > 0 && m_multiselect_rect.Height > 0)
                 {
                     Graphics graphics_ellipse = e.Graphics;
-                    graphics_ellipse.DrawEllipse(new Pen(Color.Blue), m_multiselect_rect.X, m_multiselect_rect.Y,
+                    graphics_ellipse.DrawEllipse(Pens.Blue, m_multiselect_rect.X, m_multiselect_rect.Y,
                         m_multiselect_rect.Width, m_multiselect_rect.Height);
 
                     SolidBrush solidBrushblue_ellipse = new SolidBrush(Color.FromArgb(50, Color.SkyBlue));
                     graphics_ellipse.FillEllipse(solidBrushblue_ellipse, m_multiselect_rect.X, m_multiselect_rect.Y,
                         m_multiselect_rect.Width, m_multiselect_rect.Height);
+                    solidBrushblue_ellipse.Dispose();
                 }
             }
 
 
             foreach (SortParticleDistribution sp in m_list_sortparticledistribution)
             {
-                SolidBrush whitebrush = new SolidBrush(Color.White);
+                Brush whitebrush = Brushes.White;
                 //显示分类标签
                 string showstr = sp.ShowStr;
-                SizeF stringSize = e.Graphics.MeasureString(showstr, new Font("宋体", 9));
+                Font font = new Font("宋体", 9);
+                SizeF stringSize = e.Graphics.MeasureString(showstr, font);
 
-                e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(125, m_c_ColumnRectangleColor)),
+                SolidBrush labelbrush = new SolidBrush(Color.FromArgb(125, m_c_ColumnRectangleColor));
+                e.Graphics.FillRectangle(labelbrush,
                     sp.RectF.X + sp.RectF.Width - stringSize.Width - 3, sp.RectF.Y, stringSize.Width, stringSize.Height+3);
+                labelbrush.Dispose();
 
-                e.Graphics.DrawString(showstr, new Font("宋体", 9)
-                    ,new SolidBrush(Color.Black), sp.RectF.X + sp.RectF.Width - stringSize.Width-3, sp.RectF.Y + 3);
+                e.Graphics.DrawString(showstr, font
+                    ,Brushes.Black, sp.RectF.X + sp.RectF.Width - stringSize.Width-3, sp.RectF.Y + 3);
+                font.Dispose();
             }
 
             #endregion
@@ -535,6 +539,7 @@ namespace OTSIncAReportGraph.Controls
                                 }
                             }
                         }
+                        gpath_rect.Dispose();
                     }
 
                     m_multiselect_rect.Width = 0;
@@ -811,7 +816,7 @@ namespace OTSIncAReportGraph.Controls
                       GetWorkingSmplMsrReslMgr().GetSmplMsrResultFile().GetSample(), in_dparticle.STDTypeID);
                 gooddbname = "用户定义标准库";
             }
-            else if (in_dparticle.STDTypeID > 10000)
+            else if (in_dparticle.STDTypeID >= 10000)
             {
                 goodname = sysstdmgrclr.GetUserSTDNameInSTDId(m_OTSIncAReportFun.m_COTSReportProjFileMgrClr.
                     GetWorkingSmplMsrReslMgr().GetSmplMsrResultFile().GetSample(), in_dparticle.STDTypeID);
@@ -901,6 +906,8 @@ namespace OTSIncAReportGraph.Controls
             gRegion.Union(gPath);
 
             isInRange = gRegion.IsVisible(WhetherPoint);
+            gPath.Dispose();
+            gRegion.Dispose();
 
             return isInRange;
         }
@@ -925,6 +932,8 @@ namespace OTSIncAReportGraph.Controls
             gRegion.Union(gPath);
 
             isInRange = gRegion.IsVisible(WhetherPoint);
+            gPath.Dispose();
+            gRegion.Dispose();
 
             return isInRange;
         }

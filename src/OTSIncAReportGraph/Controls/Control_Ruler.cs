@@ -42,10 +42,12 @@ namespace OTSIncAReportGraph.Controls
             float left = 10;
             float right = left + (float)m_value;
             float y = Height - 10;
-            Pen pen = new Pen(Color.Black, 2);
-            g.DrawLine(pen, left, y, right, y);
-            g.DrawLine(pen, left, y - 6, left, y);
-            g.DrawLine(pen, right, y - 6, right, y);
+            using (Pen pen = new Pen(Color.Black, 2))
+            {
+                g.DrawLine(pen, left, y, right, y);
+                g.DrawLine(pen, left, y - 6, left, y);
+                g.DrawLine(pen, right, y - 6, right, y);
+            }
             g.DrawString(m_showstring, Font, Brushes.Black, left, 2);
         }
     }

@@ -66,7 +66,8 @@ namespace OTSIncAReportGraph.Controls
                 float h = max == 0 ? 0 : in_xray[i] * height / max;
                 points[i] = new PointF(i * (float)Width / (in_xray.Length - 1), top + height - h);
             }
-            g.DrawLines(new Pen(in_color), points);
+            using (Pen pen = new Pen(in_color))
+                g.DrawLines(pen, points);
         }
     }
 }

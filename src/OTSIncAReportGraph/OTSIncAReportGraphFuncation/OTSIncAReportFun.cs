@@ -344,6 +344,7 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
                 m_Control_DrawDistrbutionImageAndBSE.m_LogFunExport.TraceLog("(Connection_ForDrawDistrbutionImageAndBSE)电镜是已经连接的状态，准备断开:--" + m_SEMConnectionState.ToString() + "---");
                 if (m_cfun.DisConnectSem() == true)
                 {
+                    m_SEMConnectionState = false;
                     m_Control_DrawDistrbutionImageAndBSE.m_LogFunExport.TraceLog("(Connection_ForDrawDistrbutionImageAndBSE)电镜是已经连接的状态，完成断开后状态:--" + m_SEMConnectionState.ToString() + "---");
 
                 }
@@ -371,6 +372,7 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
                 m_Control_DrawdistrbutionsortImage.m_LogFunExport.TraceLog("(Connection_ForDrawDistrbutionImageAndBSE)电镜是已经连接的状态，准备断开:--" + m_SEMConnectionState.ToString() + "---");
                 if (m_cfun.DisConnectSem() == true)
                 {
+                    m_SEMConnectionState = false;
                     m_Control_DrawdistrbutionsortImage.m_LogFunExport.TraceLog("(Connection_ForDrawDistrbutionImageAndBSE)电镜是已经连接的状态，完成断开后状态:--" + m_SEMConnectionState.ToString() + "---");
 
                 }
@@ -613,7 +615,7 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
                 string cc = syscolor.Get16HexColorByUserSTD(in_cotssampleclr, in_stdtypeid);
                 color = OTSIncAReportGraph.Class.DrawFuncation.colorHx16toRGB(cc);
             }
-            else if (in_stdtypeid > 10000)
+            else if (in_stdtypeid >= 10000)
             {
                 string cc = syscolor.Get16HexColorByUserSTD(in_cotssampleclr, in_stdtypeid);
                 color = OTSIncAReportGraph.Class.DrawFuncation.colorHx16toRGB(cc);
@@ -907,7 +909,8 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
                             if (dpp.CLRTagID == pp.GetTagId() && dpp.CLRFieldID == pp.GetFieldId())
                             {
                                 dpp.ParticleFL = ItemName;
-                                dpp.Operator = "显示";
+                                if (dpp.Operator != "删除")
+                                    dpp.Operator = "显示";
                             }
                             if (dpp.CLRTagID == m_Control_DrawDistrbutionImageAndBSE.test_hide_particle_tagid)
                             {
@@ -1213,6 +1216,7 @@ namespace OTSIncAReportGraph.OTSIncAReportGraphFuncation
             foreach (DParticle dd in m_Control_DrawdistrbutionsortImage.m_list_baseobject)
             {
                 dd.Operator = "不显示";
+                dd.ParticleFL = "";
             }
             m_Control_DrawdistrbutionsortImage.m_list_sortparticledistribution.Clear();
             m_Control_DrawdistrbutionsortImage.m_old_list_sortparticledistribution.Clear();
